@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a localized text, re-wrapped into lines at spaces.
+/// </summary>
+public class LoadFroGoogleDocs : MonoBehaviour {
+
+    public string id_text_1;
+    private string orig;
+	// Use this for initialization
+    private string[] allWords;
+	void Start () {
+        Language.SwitchLanguage(LanguageCode.RU);
+        gameObject.GetComponent<exSpriteFont>().text = Language.Get(id_text_1);
+        gameObject.GetComponent<exSpriteFont>().useMultiline = true;
+        createArray();
+	}
+    void createArray()
+    {
+        orig = Language.Get(id_text_1);
+        allWords = orig.Split(' ');
+        string a = " ";
+        int curentSmb = 0;
+        foreach (string o in allWords) 
+        {
+            // A word that would push the count to 58 or more starts a new line. Separating spaces
+            // are not counted, so lines can exceed 58 characters.
+            if (curentSmb + o.Length < 58)
+            {
+                if (a != " ")
+                {
+                    a += (" ") + o;
+                }
+                else
+                {
+                    a = string.Empty;
+                    a += o;
+                }
+                curentSmb += o.Length;
+            }
+            else
+            {
+                curentSmb = 0;
+                // The count is reset to 0 rather than to the word's length, so the next line may
+                // hold that many more characters.
+                a += ("\n") + o;
+            }
+        }
+        gameObject.GetComponent<exSpriteFont>().text = a;
+    }
+	// Update is called once per frame
+	void Update () {
+	}
+}

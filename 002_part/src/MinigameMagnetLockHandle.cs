@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards clicks on the handle to the MinigameMagnetLock on its parent.
+/// </summary>
+public class MinigameMagnetLockHandle : MonoBehaviour
+{
+    private MinigameMagnetLock parentScript;
+
+    public MinigameMagnetLockHandle()
+    {
+    }
+
+    private void OnMouseDown()
+    {
+        this.parentScript.TouchHandle();
+    }
+
+    private void Start()
+    {
+        // The handle must be a direct child of the lock object.
+        this.parentScript = ((Component)base.transform.parent).GetComponent<MinigameMagnetLock>();
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SaveState : MonoBehaviour { 
+	
+	
+	void Start () {
+		
+		
+		
+		
+	}
+	
+	void Update () {
+		
+		}
+	}
