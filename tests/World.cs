@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Test helper: a fresh program on the stand-in engine, and small scene builders.</summary>
+public static class World
+{
+	/// <summary>A new program with empty PlayerPrefs in a temp folder.</summary>
+	public static void Fresh()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
+		Start();
+	}
+
+	/// <summary>The program quits and starts again on the same saved PlayerPrefs.</summary>
+	public static void Restart()
+	{
+		Host.Quit();
+		Start();
+	}
+
+	static void Start()
+	{
+		Host.Echo = false;
+		Host.Reset();
+		UnityEngine.Random.InitState(1);
+		foreach (Type t in typeof(GameData).Assembly.GetTypes())
+		{
+			if (t.IsGenericTypeDefinition) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
+	}
+
+	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		if (!active) go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>An object with a click box of the given size at a position.</summary>
+	public static GameObject Box(string name, Vector3 position, GameObject parent = null, float size = 10f)
+	{
+		GameObject go = Obj(name, parent);
+		go.transform.position = position;
+		go.AddComponent<BoxCollider>().size = new Vector3(size, size, size);
+		return go;
+	}
+
+	public static GameObject Camera(float orthographicSize = 384f)
+	{
+		GameObject go = Obj("Main Camera");
+		go.tag = "MainCamera";
+		go.transform.position = new Vector3(0, 0, -10);
+		go.AddComponent<UnityEngine.Camera>().orthographicSize = orthographicSize;
+		return go;
+	}
+
+	public static bool Logged(string part) { return Host.Log.Exists(l => l.Contains(part)); }
+}
