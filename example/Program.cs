@@ -5,7 +5,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static GameObject Obj(string name, float x, float y, bool active = true)
 	{
@@ -16,7 +16,8 @@ static class Program
 		return go;
 	}
 
-	static void MainMenu()
+	/// <summary>The main menu scene with its profile menu; the tests build it too.</summary>
+	public static void MainMenu()
 	{
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
 		cam.transform.position = new Vector3(0, 0, -10);

@@ -1,6 +1,6 @@
 // Stand-in for the localisation package (Language, LanguageCode): texts by key for the current
-// language, read from the data files Resources/Languages/<code>.txt (one "key=text" a line, "\n" for a
-// line break). A key without a text returns the key itself.
+// language, read from the data files Resources/Languages/<code>.txt (one "key=text" a line).
+// A key without a text returns the key itself.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,7 +23,7 @@ public static class Language
 		foreach (string line in asset.text.Split('\n'))
 		{
 			int eq = line.IndexOf('=');
-			if (eq > 0) texts[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).TrimEnd('\r').Replace("\\n", "\n");
+			if (eq > 0) texts[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).TrimEnd('\r');
 		}
 	}
 

@@ -274,8 +274,9 @@ public class ProfilesEditor : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// A single bubble pass: every non-empty, non-Guest entry swaps one step up. One call fixes at
-    /// most one gap per entry, e.g. names in slots 3 and 4 move to slots 2 and 3.
+    /// A single bubble pass: every non-empty, non-Guest entry behind an empty one swaps one step
+    /// up, so names keep their order. One call fixes at most one gap per entry, e.g. names in slots
+    /// 3 and 4 move to slots 2 and 3.
     /// </summary>
     public static void SetObjectsOnPosition() {
 		Vector3 tmp = profile_1.transform.position;
@@ -285,7 +286,7 @@ public class ProfilesEditor : MonoBehaviour {
 		for (int i = 0; i < profilesObjects.Count; i++){
 			if( profilesObjects[i].text.text != Language.Get("EmptyProfileText") && 
 			    profilesObjects[i].text.text != "Guest" && 
-				i != 0){
+				i != 0 && profilesObjects[i-1].text.text == Language.Get("EmptyProfileText")){
 				ProfileData tempData = profilesObjects[i];
 				profilesObjects[i] = profilesObjects[i-1];
 				profilesObjects[i-1] = tempData;

@@ -51,10 +51,9 @@ public class ProfilesSystem : MonoBehaviour {
 		// Difficulty is also stored under the save key, because ReadUserData reads it by save key,
 		// not by slot number.
 		PlayerPrefs.SetString("player_difficult_"+GameData.PlayerSaveKey ,SelectDifficult.Difficult);
-		// Volumes are stored under the slot number, but ReadUserData reads them under the save
-		// key, so there they fall back to 0.5.
-		PlayerPrefs.SetFloat( "player_sfx_vol_"+num, 	0.5f);
-		PlayerPrefs.SetFloat( "player_music_vol_"+num,   0.5f);
+		// Volumes are stored under the save key too, where ReadUserData and SoundSlider read them.
+		PlayerPrefs.SetFloat( "player_sfx_vol_"+GameData.PlayerSaveKey, 	0.5f);
+		PlayerPrefs.SetFloat( "player_music_vol_"+GameData.PlayerSaveKey,   0.5f);
 		ReadUserData(num);
 
 		print("User Created!!!");

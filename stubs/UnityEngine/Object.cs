@@ -153,7 +153,7 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
 			c.Attach(this);
@@ -209,7 +209,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return owner.GetComponent<AudioSource>(); } }
 		public Animation animation { get { return owner.GetComponent<Animation>(); } }
-		public Camera camera { get { return owner.GetComponent<Camera>(); } }
 	}
 
 	public class Behaviour : Component

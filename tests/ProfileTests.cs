@@ -1,0 +1,106 @@
+using UnityEngine;
+using Xunit;
+
+public class ProfileTests
+{
+	static GameObject Find(string name) { return GameObject.Find(name); }
+	static string Label(int slot) { return Find("ProfleName_" + slot).GetComponent<exSpriteFont>().text; }
+
+	static void Create(string name)
+	{
+		GameObject menu = Find("CreateMenu");
+		menu.SetActive(false);
+		menu.SetActive(true);
+		Host.Click(Find("EnterName"));
+		Host.Type(name);
+		Host.Frame();
+		Host.Click(Find("Easy"));
+		Host.Frame();
+		Host.Click(Find("CreateUser"));
+	}
+
+	static void MenuWithHeader()
+	{
+		Host.Load(() =>
+		{
+			Program.MainMenu();
+			World.Box("Rename", new Vector3(300, -300, 0)).AddComponent<ProfilesEditor>().RenameProfile = true;
+			GameObject header = World.Obj("Header");
+			header.AddComponent<exSpriteFont>();
+			header.AddComponent<SetTextUserName>();
+		});
+		Host.Frame();
+	}
+
+	[Fact]
+	public void ProfilesAreCreatedSelectedRenamedDeletedAndReadAtTheNextStart()
+	{
+		World.Fresh();
+		MenuWithHeader();
+		Create("Anna");
+		Assert.Equal("Anna", PlayerPrefs.GetString("player_name_1", ""));
+		Assert.Equal("key_1", PlayerPrefs.GetString("player_saves_key_1", ""));
+		Assert.Equal("easy", PlayerPrefs.GetString("player_difficult_key_1", ""));
+		Assert.Equal("Anna", Label(1));
+
+		Create("Anna");
+		Assert.True(Find("user_exist").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("profile_count", 0));
+
+		Create("Ben");
+		Assert.Equal("Ben", Label(2));
+		Assert.Equal(2, PlayerPrefs.GetInt("all_players_count", 0));
+
+		Host.Click(Find("ProfleName_2"));
+		Host.Click(Find("Select"));
+		Assert.Equal("Ben", PlayerPrefs.GetString("Active_User", ""));
+		Assert.Equal("key_2", PlayerPrefs.GetString("Active_User_key", ""));
+		Host.Frame();
+		Assert.Equal("Ben", Find("Header").GetComponent<exSpriteFont>().text);
+
+		Host.Click(Find("EnterName"));
+		Host.Type("Bob");
+		Host.Frame();
+		Host.Click(Find("Rename"));
+		Assert.Equal("Bob", PlayerPrefs.GetString("player_name_2", ""));
+		Assert.Equal("Bob", Label(2));
+
+		Host.Click(Find("ProfleName_1"));
+		Host.Click(Find("Delete"));
+		Assert.Equal("Empty", PlayerPrefs.GetString("player_name_1", ""));
+		Assert.Equal(1, PlayerPrefs.GetInt("profile_count", 0));
+
+		World.Restart();
+		Host.Load(() => World.Obj("GameData").AddComponent<GameData>());
+		Assert.Equal("Ben", GameData.CurrentProfileName);
+		Assert.Equal("key_2", GameData.PlayerSaveKey);
+	}
+
+	[Fact]
+	public void ANewProfileKeepsItsVolumesUnderItsSaveKey()
+	{
+		World.Fresh();
+		MenuWithHeader();
+		Create("Anna");
+		PlayerPrefs.SetFloat("player_music_vol_key_1", 0.8f);
+		Host.Click(Find("ProfleName_1"));
+		Host.Click(Find("Select"));
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("player_sfx_vol_key_1", -1f));
+		Assert.Equal(0.8f, GameData.SoundVolume);
+	}
+
+	[Fact]
+	public void TwoProfilesKeepTheirPlacesEachTimeTheMenuIsShown()
+	{
+		World.Fresh();
+		MenuWithHeader();
+		Create("Anna");
+		Create("Ben");
+		for (int shown = 0; shown < 2; shown++)
+		{
+			Host.Load(() => World.Obj("Sorter").AddComponent<SortUserNames>());
+			Assert.True(Find("ProfleName_1").transform.position.y > Find("ProfleName_2").transform.position.y);
+			Assert.True(Find("ProfleName_2").transform.position.y > Find("ProfleName_3").transform.position.y);
+		}
+	}
+}
