@@ -63,5 +63,22 @@ public static class World
 		return go;
 	}
 
+	/// <summary>The HUD that gameplay scenes have: the inventory bar with its items (ids 1..n) and cells.</summary>
+	public static Inventory Hud(params string[] items)
+	{
+		GameObject hud = Obj("HUD");
+		Obj("SetItemStartPosition", hud).transform.position = new Vector3(-300, -330, 0);
+		GameObject found = Obj("FindedObjects", hud);
+		for (int i = 0; i < items.Length; i++)
+		{
+			GameObject item = Box(items[i], new Vector3(-300, -330, 0), found);
+			item.AddComponent<exSprite>();
+			item.AddComponent<InventaryItem>().ID = i + 1;
+			item.AddComponent<ObjInHUD>();
+		}
+		for (int i = 0; i < 8; i++) Obj("HUD.GAME.cell" + i, hud).transform.position = new Vector3(-300 + 85 * i, -330, 0);
+		return Obj("_inventoreBehavior", hud).AddComponent<Inventory>();
+	}
+
 	public static bool Logged(string part) { return Host.Log.Exists(l => l.Contains(part)); }
 }

@@ -16,7 +16,7 @@ public class AddFadeOnScene : MonoBehaviour
 		}
 
 		fade = (GameObject) Resources.Load("FadeObject");
-		Instantiate(fade, new Vector3(0.0f, 0.0f, -1600), Quaternion.identity);
+		fade = (GameObject) Instantiate(fade, new Vector3(0.0f, 0.0f, -1600), Quaternion.identity);
 		fade.name = "FadeObject";
 		sprite = fade.GetComponent<exSprite>();
 		colored = true;

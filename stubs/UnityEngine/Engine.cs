@@ -448,9 +448,10 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		/// <summary>A moving touch with this delta during the next frame.</summary>
+		/// <summary>A moving touch with this delta during the next frame; the mouse position follows it.</summary>
 		public static void Touch(Vector2 delta)
 		{
+			Input.mousePosition = Input.mousePosition + new Vector3(delta.x, delta.y, 0);
 			Input.pendingTouch = new Touch { deltaPosition = delta, phase = TouchPhase.Moved };
 			Engine.Frame();
 		}
