@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -28,13 +30,25 @@ public static class World
 		Host.Echo = false;
 		Host.Reset();
 		UnityEngine.Random.InitState(1);
-		foreach (Type t in typeof(GameData).Assembly.GetTypes())
+		if (initial == null)
 		{
-			if (t.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameData).Assembly.GetTypes())
+				if (!t.IsGenericTypeDefinition)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+						if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
 		}
+		foreach (var field in initial) field.Key.SetValue(null, Copy(field.Value));
+	}
+
+	// The game's statics as a new program has them: arrays and lists are copied so that no run
+	// changes the first values.
+	static Dictionary<FieldInfo, object> initial;
+	static object Copy(object value)
+	{
+		if (value is Array a) return a.Clone();
+		if (value is IList l && value.GetType().IsGenericType) return Activator.CreateInstance(value.GetType(), l);
+		return value;
 	}
 
 	public static GameObject Obj(string name, GameObject parent = null, bool active = true)

@@ -69,6 +69,11 @@ public class OnStrAction : MonoBehaviour {
 			HideAllObjects (HideObjects);
 		}
 		
+		if (DisableObject.Length > 0)
+		{
+			DisableObjects ();
+		}
+		
 		if (EnableObjects.Length > 0)
 		{
 			for (int i = 0; i < EnableObjects.Length; i++)
@@ -77,11 +82,9 @@ public class OnStrAction : MonoBehaviour {
 				// the scene.
 				if (EnableObjects[i].transform.parent.name != "FindedObjects")
 				{
-					// Each enabled object takes the next numbered slot, enableOnStart0,
-					// enableOnStart1 and so on, and the counter is persisted by
-					// LoadObjectsState.SaveData.
-					PlayerPrefs.SetString("enableOnStart" + LoadObjectsState.ObjectsOnPrefs + "_" + GameData.PlayerSaveKey, EnableObjects[i].name);
-					LoadObjectsState.ObjectsOnPrefs++;
+					// Each enabled object takes the next numbered slot of the current prefab's list,
+					// the one SaveLoad.LoadEnabledObjects reads.
+					SaveLoad.SaveEnabledObjects(EnableObjects[i].name);
 					EnableObjects[i].SetActive(true);
 				}
 			}

@@ -61,6 +61,22 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed && (!enabledOnly || mb.enabled)) Send(mb, name, args);
 		}
 
+		// As Unity's serialization does, a script's serialized fields are never null: strings are
+		// empty, arrays and lists empty, serializable classes made.
+		internal static void SerializedDefaults(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(c, string.Empty);
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					else if (ft.IsClass && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+				}
+		}
+
 		internal static void Wake(Component c)
 		{
 			if (!(c is MonoBehaviour mb) || mb.awoken) return;

@@ -156,6 +156,7 @@ namespace UnityEngine
 		internal Component AddComponent(Type type)
 		{
 			var c = (Component)Activator.CreateInstance(type);
+			if (c is MonoBehaviour) Engine.SerializedDefaults(c);
 			c.Attach(this);
 			components.Add(c);
 			if (activeInHierarchy && Engine.loading == 0) Engine.Wake(c);
