@@ -94,5 +94,26 @@ public static class World
 		return Obj("_inventoreBehavior", hud).AddComponent<Inventory>();
 	}
 
+	/// <summary>A gameplay scene: camera, GameData, HUD with these items in the bar, SaveLoad and the text panel.</summary>
+	public static Inventory Play(params string[] items)
+	{
+		Inventory inventory = null;
+		Host.Load(() =>
+		{
+			Camera();
+			Obj("GameData").AddComponent<GameData>();
+			inventory = Hud(items);
+			Obj("SaveLoad").AddComponent<SaveLoad>();
+			Obj("TextPanel").transform.position = new Vector3(0, 400, 0);
+			GameObject text = Obj("Hint_Text");
+			text.transform.position = new Vector3(0, 400, 0);
+			text.AddComponent<exSpriteFont>();
+		});
+		return inventory;
+	}
+
+	/// <summary>Takes an item from the inventory bar: it becomes the held item.</summary>
+	public static void Take(string item) { Host.Click(GameObject.Find(item)); }
+
 	public static bool Logged(string part) { return Host.Log.Exists(l => l.Contains(part)); }
 }

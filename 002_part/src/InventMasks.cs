@@ -43,11 +43,11 @@ public class InventMasks : MonoBehaviour {
 				invent.deleteItem(404, mask_404);
 				invent.deleteItem(405, mask_405);
 				invent.deleteItem(406, mask_406);
-				SaveLoad.SaveDeletedItems(402);
-				SaveLoad.SaveDeletedItems(403);
-				SaveLoad.SaveDeletedItems(404);
-				SaveLoad.SaveDeletedItems(405);
-				SaveLoad.SaveDeletedItems(406);
+				SaveLoad.SaveDeletedItems(402, false);
+				SaveLoad.SaveDeletedItems(403, false);
+				SaveLoad.SaveDeletedItems(404, false);
+				SaveLoad.SaveDeletedItems(405, false);
+				SaveLoad.SaveDeletedItems(406, false);
 				Destroy(mask_402);
 				Destroy(mask_403);
 				Destroy(mask_404);
@@ -62,7 +62,7 @@ public class InventMasks : MonoBehaviour {
 	void Add(){
 		if (invent) {
 			invent.addItemToInventory(finalObj_ID);
-			SaveLoad.SaveInventarItemToPrefs( finalObj_ID);
+			SaveLoad.SaveInventarItemToPrefs(finalObj_ID, false);
 		}
 		// Removes only this component, so the combination cannot run twice.
 		Destroy (this);

@@ -123,7 +123,7 @@ public class InventaryItem : MonoBehaviour
 						// scene unload.
 						if (GameObject.Find ("HUD")) {
 								Inventory invent = GameObject.Find ("_inventoreBehavior").GetComponent<Inventory> ();
-								SaveLoad.SaveDeletedItems (ID);
+								SaveLoad.SaveDeletedItems(ID, false);
 								invent.deleteItem (ID, gameObject);
 								eventManager.UpdateIvent ();
 						}

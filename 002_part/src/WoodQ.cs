@@ -33,7 +33,7 @@ public class WoodQ : MonoBehaviour {
 						// The starting item is removed only on the first step, from 4 to 3.
 						if (counter == 3) {
 								invent.deleteItem (ID);
-							SaveLoad.SaveDeletedItems(ID);
+							SaveLoad.SaveDeletedItems(ID, false);
 						}
 				}
 		isLastItem ();
@@ -42,19 +42,19 @@ public class WoodQ : MonoBehaviour {
 	
 		if (counter == 1) {
 			invent.addItemToInventory(LastItemId);
-			SaveLoad.SaveInventarItemToPrefs( LastItemId);
-			SaveLoad.SaveDeletedItems(ThirdItemId);
+			SaveLoad.SaveInventarItemToPrefs(LastItemId, false);
+			SaveLoad.SaveDeletedItems(ThirdItemId, false);
 			invent.deleteItem(ThirdItemId);
 		}
 		if (counter == 2) {
 			invent.addItemToInventory(ThirdItemId);
-			SaveLoad.SaveInventarItemToPrefs( ThirdItemId);
-			SaveLoad.SaveDeletedItems(SecondItemId);
+			SaveLoad.SaveInventarItemToPrefs(ThirdItemId, false);
+			SaveLoad.SaveDeletedItems(SecondItemId, false);
 			invent.deleteItem(SecondItemId);
 		}
 		if (counter == 3) {
 			invent.addItemToInventory(SecondItemId);
-			SaveLoad.SaveInventarItemToPrefs( SecondItemId);
+			SaveLoad.SaveInventarItemToPrefs(SecondItemId, false);
 
 		}
 	}
