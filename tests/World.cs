@@ -115,5 +115,11 @@ public static class World
 	/// <summary>Takes an item from the inventory bar: it becomes the held item.</summary>
 	public static void Take(string item) { Host.Click(GameObject.Find(item)); }
 
+	/// <summary>Sets a private serialized field, as a scene does.</summary>
+	public static void Set(object component, string field, object value)
+	{
+		component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, value);
+	}
+
 	public static bool Logged(string part) { return Host.Log.Exists(l => l.Contains(part)); }
 }

@@ -348,13 +348,13 @@ public class xmlWorkEx2D : MonoBehaviour
 										// keyFrameNum is used here as a fill counter;
 										// StartAnimation resets it to 0 before playback.
 										int k = pics[j].keyFrameNum;
-										pics[j].x[k] = float.Parse(reader.GetAttribute("x"));
-										pics[j].y[k] = float.Parse(reader.GetAttribute("y"));
-										pics[j].width[k] = float.Parse(reader.GetAttribute("width"));
-										pics[j].height[k] = float.Parse(reader.GetAttribute("height"));
-										pics[j].rotation[k] = float.Parse(reader.GetAttribute("rotation"));
+										pics[j].x[k] = float.Parse(reader.GetAttribute("x"), System.Globalization.CultureInfo.InvariantCulture);
+										pics[j].y[k] = float.Parse(reader.GetAttribute("y"), System.Globalization.CultureInfo.InvariantCulture);
+										pics[j].width[k] = float.Parse(reader.GetAttribute("width"), System.Globalization.CultureInfo.InvariantCulture);
+										pics[j].height[k] = float.Parse(reader.GetAttribute("height"), System.Globalization.CultureInfo.InvariantCulture);
+										pics[j].rotation[k] = float.Parse(reader.GetAttribute("rotation"), System.Globalization.CultureInfo.InvariantCulture);
 										pics[j].depth[k] = int.Parse(reader.GetAttribute("Depth"));
-										pics[j].alpha[k] = float.Parse(reader.GetAttribute("alpha"));
+										pics[j].alpha[k] = float.Parse(reader.GetAttribute("alpha"), System.Globalization.CultureInfo.InvariantCulture);
 										pics[j].instance[k] = reader.GetAttribute("name");
 										pics[j].num[k] = endFrame;		
 
@@ -387,9 +387,9 @@ public class xmlWorkEx2D : MonoBehaviour
 							break;
 	
 						case "Movie":                        
-							fps = float.Parse(reader.GetAttribute("fps"));
-							animWidth = float.Parse(reader.GetAttribute("width"));
-							animHeight = float.Parse(reader.GetAttribute("height"));
+							fps = float.Parse(reader.GetAttribute("fps"), System.Globalization.CultureInfo.InvariantCulture);
+							animWidth = float.Parse(reader.GetAttribute("width"), System.Globalization.CultureInfo.InvariantCulture);
+							animHeight = float.Parse(reader.GetAttribute("height"), System.Globalization.CultureInfo.InvariantCulture);
 							// Stretches the object horizontally with screen aspect, e.g. 1.75
 							// aspect gives 1.3125.
 							koefX = 0.75f * ((float)Screen.width / (float)Screen.height);

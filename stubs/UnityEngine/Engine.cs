@@ -237,6 +237,8 @@ namespace UnityEngine
 				var tree = Tree(go).ToList();
 				foreach (GameObject g in tree)
 					if (g.activeInHierarchy) SendAll(g, "OnDisable", true);
+				// As in Unity, a destroyed hierarchy is inactive during its OnDestroy messages.
+				foreach (GameObject g in tree) g.dying = true;
 				foreach (GameObject g in tree) SendAll(g, "OnDestroy", false);
 				foreach (GameObject g in tree)
 				{

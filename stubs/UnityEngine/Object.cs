@@ -114,7 +114,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keepOnLoad, asset;
+		internal bool keepOnLoad, asset, dying;
 		public string tag = "Untagged";
 		public int layer;
 		public bool isStatic;
@@ -136,7 +136,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy
 		{
-			get { return !destroyed && !asset && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return !destroyed && !asset && !dying && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 		public bool active { get { return activeInHierarchy; } }
 
