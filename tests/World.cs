@@ -113,7 +113,11 @@ public static class World
 	}
 
 	/// <summary>Takes an item from the inventory bar: it becomes the held item.</summary>
-	public static void Take(string item) { Host.Click(GameObject.Find(item)); }
+	public static void Take(string item)
+	{
+		Host.Wait(0.2f);
+		Host.Click(GameObject.Find(item));
+	}
 
 	/// <summary>Sets a private serialized field, as a scene does.</summary>
 	public static void Set(object component, string field, object value)
