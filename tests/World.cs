@@ -112,6 +112,44 @@ public static class World
 		return inventory;
 	}
 
+	/// <summary>The dialogue window (name, text and its next button) and the message line.</summary>
+	public static GameObject Dialog()
+	{
+		GameObject window = Obj("DialogWindow");
+		Obj("PersName", window).AddComponent<exSpriteFont>();
+		Obj("MainText", window).AddComponent<exSpriteFont>();
+		GameObject next = Box("_def", new Vector3(0, -250, 0), window);
+		next.AddComponent<exSprite>();
+		GameObject line = Obj("Mgs");
+		Obj("mgsText", line).AddComponent<exSpriteFont>();
+		Obj("taskText", line).AddComponent<exSpriteFont>();
+		return next;
+	}
+
+	/// <summary>The task journal with its add-task window; it hides itself at start.</summary>
+	public static TaskList Journal()
+	{
+		GameObject journal = Obj("TaskList");
+		TaskList list = journal.AddComponent<TaskList>();
+		list.Parent = Obj("TasksParent", journal);
+		GameObject window = Obj("GetTaskWin", active: false);
+		for (int i = 0; i < 6; i++) Obj("part" + i, window).AddComponent<exSprite>();
+		window.transform.GetChild(5).gameObject.AddComponent<exSpriteFont>();
+		list.AddTaskWindow = window.transform;
+		list.TaskNameInWindow = window.transform.GetChild(5).GetComponent<exSpriteFont>();
+		list.questName = Obj("Task_Name", journal);
+		list.questName.AddComponent<exSpriteFont>();
+		list.questText = Obj("Task_Text", journal);
+		list.questText.AddComponent<exSpriteFont>();
+		foreach (string part in new[] { "done", "active", "completeLine", "scroll_final" }) Obj(part, journal).AddComponent<exSprite>();
+		list.copletedIcon = journal.transform.FindChild("done").gameObject;
+		list.activeIcon = journal.transform.FindChild("active").gameObject;
+		list.comletedLine = journal.transform.FindChild("completeLine").gameObject;
+		list.scrollFinal = journal.transform.FindChild("scroll_final").gameObject;
+		list.pageNumObject = Obj("Page_Num_Text", journal).AddComponent<exSpriteFont>();
+		return list;
+	}
+
 	/// <summary>Takes an item from the inventory bar: it becomes the held item.</summary>
 	public static void Take(string item)
 	{

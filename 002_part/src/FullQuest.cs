@@ -558,8 +558,8 @@ public class FullQuest : MonoBehaviour
 		QuestFinished = PlayerPrefs.GetInt(this.actionIDFullActionsQuest + GameData.PlayerSaveKey, 0);
 		
 		// Text fields are restored only after the quest was started once, so on first play the
-		// inspector texts stand.
-		string firstStart = PlayerPrefs.GetString(this.name + "_" + GameData.PlayerSaveKey + "_firstStart", "true");
+		// inspector texts stand; the stored flag is kept, so SaveCurrentStep goes on saving texts.
+		firstStart = PlayerPrefs.GetString(this.name + "_" + GameData.PlayerSaveKey + "_firstStart", "true");
 		if(firstStart == "false")
 		{
 			string p0 = this.name + "_" + GameData.PlayerSaveKey + "_first";

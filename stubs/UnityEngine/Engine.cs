@@ -294,16 +294,17 @@ namespace UnityEngine
 			Vector3 point = cam ? cam.ScreenToWorldPoint(Input.mousePosition) : Input.mousePosition;
 			Collider hit = HitAt(point);
 			GameObject over = hit ? hit.gameObject : null;
-			if (mouseHover && mouseHover != over) SendAll(mouseHover, "OnMouseExit", true);
-			if (over && over != mouseHover) SendAll(over, "OnMouseEnter", true);
+			// As in Unity, mouse and trigger messages reach disabled scripts too.
+			if (mouseHover && mouseHover != over) SendAll(mouseHover, "OnMouseExit", false);
+			if (over && over != mouseHover) SendAll(over, "OnMouseEnter", false);
 			mouseHover = over;
-			if (over) SendAll(over, "OnMouseOver", true);
-			if (Input.GetMouseButtonDown(0) && over) { mouseDownTarget = over; SendAll(over, "OnMouseDown", true); }
+			if (over) SendAll(over, "OnMouseOver", false);
+			if (Input.GetMouseButtonDown(0) && over) { mouseDownTarget = over; SendAll(over, "OnMouseDown", false); }
 			if (Input.GetMouseButtonUp(0) && mouseDownTarget)
 			{
 				GameObject target = mouseDownTarget;
 				mouseDownTarget = null;
-				SendAll(target, "OnMouseUp", true);
+				SendAll(target, "OnMouseUp", false);
 			}
 		}
 
@@ -341,7 +342,7 @@ namespace UnityEngine
 					Box(b, out Vector3 cb, out Vector3 hb);
 					if (Math.Abs(ca.x - cb.x) > ha.x + hb.x || Math.Abs(ca.y - cb.y) > ha.y + hb.y || Math.Abs(ca.z - cb.z) > ha.z + hb.z) continue;
 					now.Add((a, b));
-					if (!touching.Contains((a, b))) SendAll(a.gameObject, "OnTriggerEnter", true, b);
+					if (!touching.Contains((a, b))) SendAll(a.gameObject, "OnTriggerEnter", false, b);
 				}
 			}
 			touching.Clear();
