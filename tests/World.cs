@@ -150,6 +150,27 @@ public static class World
 		return list;
 	}
 
+	/// <summary>The hint button (HINT_HUD) with its charge bar, particles and the HUD strip it slides.</summary>
+	public static AutoHint HintButton()
+	{
+		GameObject hud = Obj("HINT_HUD");
+		hud.transform.position = new Vector3(450, -300, 0);
+		hud.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+		AutoHint hint = hud.AddComponent<AutoHint>();
+		hint.hintScaleImg = Obj("HintScale", hud);
+		hint.hintLine = Obj("HintLine", hud);
+		hint.FullImage = Obj("HintFull", hud, false);
+		hint.fullHintPosition = hud.transform;
+		hint.fullHintParticle = Obj("HintFullParticle", active: false).transform;
+		GameObject particle = Obj("HO.hint Particle", active: false);
+		Obj("Spark", particle);
+		hint.hogParticle = particle.transform;
+		Obj("HUD.GAME.back");
+		Obj("_HintPanelMoveObject");
+		Obj("HintPosGameObj").transform.position = new Vector3(450, -250, 0);
+		return hint;
+	}
+
 	/// <summary>Takes an item from the inventory bar: it becomes the held item.</summary>
 	public static void Take(string item)
 	{

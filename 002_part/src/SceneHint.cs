@@ -178,7 +178,7 @@ public class SceneHint : MonoBehaviour {
 		else
 			previousScene = new HintSceneObject(gameObject.name,transform.position);
 	}
-	void OnDisabele()
+	void OnDisable()
 	{
 		if(inCurrentScene.Count>0)
 			inCurrentScene.Clear();
