@@ -112,3 +112,92 @@ public class HogTests
 		Assert.Equal("electric.hog.leg", PlayerPrefs.GetString("hog_name_" + (GameData.activHogs.Count - 1) + "_", ""));
 	}
 }
+
+public class SearchTests
+{
+	[Fact]
+	public void FoundItemsOpenTheFinalWindowWhosePrizeFliesInAndIsGiven()
+	{
+		World.Fresh();
+		World.Play("lighter", "rope");
+		GameData.initActiveHogList();
+		GameObject take = null, bonus = null, drop = null;
+		exSpriteAnimation drawer = null;
+		Host.Load(() =>
+		{
+			GameObject window = World.Obj("FinalWin");
+			window.transform.position = new Vector3(0, 200, 0);
+			window.AddComponent<exSprite>();
+			take = World.Box("Take", new Vector3(0, 100, 0));
+			GameObject prize = World.Obj("Prize", window);
+			prize.AddComponent<exSprite>();
+			SetActiveObjHOG give = prize.AddComponent<SetActiveObjHOG>();
+			give.ObjectID = 1;
+			give.activatedButtonColider = take;
+			QuestComplited quest = World.Obj("Quest").AddComponent<QuestComplited>();
+			quest.objectCount = 2;
+			quest.finalWindow = window.transform;
+			for (int i = 1; i <= 2; i++)
+			{
+				GameObject slot = World.Obj("slot" + i);
+				slot.transform.position = new Vector3(100 * i, -300, 0);
+				World.Obj("slot" + i + "_done", slot, false);
+				ObjFound found = slot.AddComponent<ObjFound>();
+				found.hidenObject = slot.AddComponent<exSprite>();
+				GameObject key = World.Box("key" + i, new Vector3(-100 * i, 0, 0));
+				key.AddComponent<exSprite>();
+				SearchObj search = key.AddComponent<SearchObj>();
+				search.TargetToMove = slot.transform;
+				search.objFound = found;
+			}
+			GameObject flyer = World.Obj("Flyer");
+			flyer.transform.position = new Vector3(0, -300, 0);
+			flyer.AddComponent<exSprite>();
+			flyer.AddComponent<FinalObjFly>().finalWin = window.transform;
+			bonus = World.Box("Bonus", new Vector3(300, 0, 0));
+			AddItemToInventarOnClick onClick = bonus.AddComponent<AddItemToInventarOnClick>();
+			onClick.ObjectID = 2;
+			onClick.DisableHogName = "rod";
+			onClick.EnableHogName = "whirl";
+			World.Obj("Closer", active: false).AddComponent<OnEnableHOG>();
+			drop = World.Box("Drop", new Vector3(300, 200, 0));
+			drawer = World.Obj("Drawer").AddComponent<exSpriteAnimation>();
+			drawer.animations.Add(new ex2D.exSpriteAnimClip { name = "open", frames = 3 });
+			SearchObjScript script = drop.AddComponent<SearchObjScript>();
+			script.curAnimation = drawer;
+			script.animationLastFrameIndex = 2;
+		});
+		Host.Frame();
+		Assert.Equal(new Color(0, 0, 0, 1), GameObject.Find("slot1").GetComponent<exSprite>().color);
+		Assert.False(take.collider.enabled);
+		Assert.False(drop.collider.enabled);
+
+		Host.Click(GameObject.Find("key1"));
+		Host.Click(GameObject.Find("key2"));
+		Host.Wait(3f);
+		Assert.Null(GameObject.Find("key1"));
+		Assert.NotNull(GameObject.Find("slot1_done"));
+		Assert.Equal(1f, GameObject.Find("slot2").GetComponent<exSprite>().color.r, 1);
+		Assert.NotNull(GameObject.Find("FinalWin"));
+		Host.Wait(1f);
+		Assert.True(take.collider.enabled);
+		Assert.True(GameObject.Find("Prize").GetComponent<exSprite>().enabled);
+		Assert.Equal(1, GameData.Items[0]);
+		Assert.Equal(0f, GameObject.Find("Flyer").GetComponent<exSprite>().color.a, 1);
+
+		Host.Click(bonus);
+		Assert.Equal(2, GameData.Items[1]);
+		Assert.DoesNotContain("rod", GameData.activHogs);
+		Assert.Contains("whirl", GameData.activHogs);
+		Assert.Equal(string.Empty, GameData.currentHog);
+
+		GameData.windowIsOpen = true;
+		Host.Frame();
+		Assert.True(drop.collider.enabled);
+		drawer.SetFrame("open", 2);
+		Host.Click(drop);
+		Assert.True(drop.transform.position.y < 200f);
+		((OnEnableHOG)Resources.FindObjectsOfTypeAll(typeof(OnEnableHOG))[0]).gameObject.SetActive(true);
+		Assert.False(GameData.windowIsOpen);
+	}
+}
