@@ -97,11 +97,7 @@ public class CoinsFlyToBag : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Unity does not call a method by this name on its own, so fly only turns true if something
-	/// invokes it.
-	/// </summary>
-	void OnEnabled()
+	void OnEnable()
 	{
 		TimeToStartFly -= Time.deltaTime;
 		fly = true;
