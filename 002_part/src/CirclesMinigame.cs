@@ -99,9 +99,7 @@ public class CirclesMinigame : MonoBehaviour
         for (int i = 0; i < enableObjects.Length; i++)
         {
             enableObjects[i].SetActive(true);
-            // This loop uses an index of enableObjects to read disableObjects, so the two arrays
-            // are tied in length.
-            SaveLoad.SaveDisableObjects(disableObjects[i].name);
+            SaveLoad.SaveEnabledObjects(enableObjects[i].name);
         }
     }
 

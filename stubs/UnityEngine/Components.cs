@@ -8,6 +8,8 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
+		/// <summary>Set by the scene: trigger messages need one collider of the pair to be a trigger.</summary>
+		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider

@@ -338,7 +338,7 @@ namespace UnityEngine
 				Box(a, out Vector3 ca, out Vector3 ha);
 				foreach (Collider b in colliders)
 				{
-					if (b.gameObject == a.gameObject) continue;
+					if (b.gameObject == a.gameObject || !(a.isTrigger || b.isTrigger)) continue;
 					Box(b, out Vector3 cb, out Vector3 hb);
 					if (Math.Abs(ca.x - cb.x) > ha.x + hb.x || Math.Abs(ca.y - cb.y) > ha.y + hb.y || Math.Abs(ca.z - cb.z) > ha.z + hb.z) continue;
 					now.Add((a, b));
