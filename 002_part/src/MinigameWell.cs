@@ -63,6 +63,10 @@ public class MinigameWell : MonoBehaviour
         {
             this.Win();
         }
+        else if (other.name == "goldcoin")
+        {
+            this.CatchCoin();
+        }
     }
 
     private void Start()

@@ -334,7 +334,11 @@ namespace UnityEngine
 			var now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in colliders)
 			{
-				if (!a.gameObject.components.OfType<MonoBehaviour>().Any(mb => FindMethod(mb.GetType(), "OnTriggerEnter") != null)) continue;
+				// The collider's object and its parents get the message, as a rigidbody on a parent would.
+				var receivers = new List<GameObject>();
+				for (Transform t = a.transform; t != null; t = t.parent)
+					if (t.gameObject.components.OfType<MonoBehaviour>().Any(mb => FindMethod(mb.GetType(), "OnTriggerEnter") != null)) receivers.Add(t.gameObject);
+				if (receivers.Count == 0) continue;
 				Box(a, out Vector3 ca, out Vector3 ha);
 				foreach (Collider b in colliders)
 				{
@@ -342,7 +346,8 @@ namespace UnityEngine
 					Box(b, out Vector3 cb, out Vector3 hb);
 					if (Math.Abs(ca.x - cb.x) > ha.x + hb.x || Math.Abs(ca.y - cb.y) > ha.y + hb.y || Math.Abs(ca.z - cb.z) > ha.z + hb.z) continue;
 					now.Add((a, b));
-					if (!touching.Contains((a, b))) SendAll(a.gameObject, "OnTriggerEnter", false, b);
+					if (!touching.Contains((a, b)))
+						foreach (GameObject receiver in receivers) SendAll(receiver, "OnTriggerEnter", false, b);
 				}
 			}
 			touching.Clear();

@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class MinigameTests2
+{
+	static GameObject room, prize, lid;
+
+	static GameObject Game(string name)
+	{
+		room = World.Obj("Room", World.Obj("@Scene"));
+		prize = World.Obj("Prize", room, false);
+		lid = World.Obj("Lid", room);
+		GameObject game = World.Obj(name, room);
+		game.AddComponent<MinigameSoundManager>().sounds = new[] { (AudioClip)Resources.Load("Sounds/turning_vanes") };
+		return game;
+	}
+
+	static GameObject Part(GameObject parent, string name, float x = 0, float y = 0, float size = 0)
+	{
+		GameObject go = size > 0 ? World.Box(name, Vector3.zero, parent, size) : World.Obj(name, parent);
+		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
+	static void AssertWon(string game)
+	{
+		Assert.Null(GameObject.Find(game));
+		Assert.True(prize.activeSelf);
+		Assert.Null(GameObject.Find("Lid"));
+	}
+
+	[Fact]
+	public void TheHammerStruckAtFullForceRingsTheBell()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Hammer");
+			game.AddComponent<BoxCollider>().size = new Vector3(50, 50, 50);
+			Part(game, "force").AddComponent<exSprite>();
+			exSpriteAnimation hammer = Part(game, "hammer.animation").AddComponent<exSpriteAnimation>();
+			hammer.animations.Add(new ex2D.exSpriteAnimClip { name = "zoo.power.hammer.animation", frames = 5 });
+			Part(game, "ball").AddComponent<Animation>().AddClip("up", 3f);
+			MinigameHammer strike = game.AddComponent<MinigameHammer>();
+			strike.EnableObjects = new[] { prize };
+			strike.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		Host.Click(game);
+		Host.Wait(2.5f);
+		AssertWon("Hammer");
+	}
+
+	[Fact]
+	public void TurningEveryMaskToItsPlaceOpensTheWall()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Masks");
+			for (int i = 1; i <= 5; i++) Part(game, "mask" + i, -300 + 100 * i, 0, 30).AddComponent<MinigameMasksMask>();
+			MinigameMasks masks = game.AddComponent<MinigameMasks>();
+			masks.EnableObjects = prize;
+			masks.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		int[] clicks = { 2, 4, 2, 6, 4 };
+		for (int mask = 0; mask < 5; mask++)
+			for (int i = 0; i < clicks[mask]; i++)
+			{
+				Host.Click(game.transform.GetChild(mask).gameObject);
+				Host.Wait(0.6f);
+			}
+		AssertWon("Masks");
+		Assert.NotNull(GameObject.Find("GlobalEffects_Audio"));
+	}
+
+	[Fact]
+	public void TurningTheMillWheelsUntilEveryArrowPointsRightOpensTheDoor()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Mill");
+			float[] arrows = { 320, 120, 0 }, circles = { 40, 40, 320 };
+			for (int i = 1; i <= 3; i++)
+			{
+				GameObject arrow = Part(game, "arrow" + i);
+				arrow.transform.eulerAngles = new Vector3(0, 0, arrows[i - 1]);
+				Part(arrow, "in");
+				Part(arrow, "ac").SetActive(false);
+				GameObject circle = Part(game, "circle" + i);
+				circle.transform.eulerAngles = new Vector3(0, 0, circles[i - 1]);
+				Part(circle, "answer" + i);
+				Part(game, "wheel" + i, -200 + 100 * i, 0, 30).AddComponent<MinigameMilldoorCircle>();
+			}
+			MinigameMilldoor mill = game.AddComponent<MinigameMilldoor>();
+			mill.enableObjects = new[] { prize };
+			mill.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		GameObject wheel1 = GameObject.Find("Mill/wheel1");
+		Host.Point(wheel1);
+		Host.Frame();
+		Assert.True(GameObject.Find("Mill/arrow1/ac").activeSelf);
+		Host.Click(wheel1);
+		Host.Wait(0.6f);
+		Assert.False(GameObject.Find("Mill/circle3/answer3"));
+		Host.Click(GameObject.Find("Mill/wheel2"));
+		Host.Wait(0.6f);
+		AssertWon("Mill");
+		Assert.Equal("Prize", PlayerPrefs.GetString("enableOnStart_tutorial(Clone)_0_", ""));
+	}
+
+	[Fact]
+	public void InkOnEveryMarkOfThePaperShowsTheMessage()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.RegisterPrefab("front", root => root.AddComponent<Renderer>());
+		Host.RegisterPrefab("ink", root => { });
+		Host.Load(() =>
+		{
+			game = Game("Paper");
+			game.AddComponent<BoxCollider>().size = new Vector3(600, 600, 10);
+			MinigamePaper paper = game.AddComponent<MinigamePaper>();
+			World.Set(paper, "frontPrefab", Resources.Load("front") is GameObject f ? f.transform : null);
+			World.Set(paper, "chernilaPrefab", ((GameObject)Resources.Load("ink")).transform);
+			World.Set(paper, "flask", Part(room, "flask").transform);
+			paper.actionID = "paper_read";
+			paper.enableGameObjects = new[] { prize };
+			paper.deleteObjects = new[] { lid };
+		});
+		GameObject.Find("flask").SetActive(false);
+		Host.Frame();
+		float[,] marks = { { -190, -50 }, { -170, 55 }, { -90, 150 }, { 0, 180 }, { 130, 150 }, { 205, 50 }, { 205, -50 }, { 140, -140 },
+			{ 30, -180 }, { -95, -170 }, { -55, 30 }, { 90, 40 }, { 80, -55 }, { -45, -65 }, { 30, -30 } };
+		for (int i = 0; i < 15; i++)
+		{
+			Host.MoveMouse(new Vector3(marks[i, 0] + 512, marks[i, 1] + 384, 0));
+			Host.MouseDown();
+			Host.Frame();
+			Host.MouseUp();
+			Host.Wait(0.8f);
+		}
+		Assert.True(prize.activeSelf);
+		Assert.Null(GameObject.Find("Lid"));
+		Assert.Equal(1, PlayerPrefs.GetInt("paper_read", 0));
+	}
+
+	[Fact]
+	public void TheRodCatchesTheCoinInTheWellAndBringsItUp()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null, rod = null;
+		Host.Load(() =>
+		{
+			game = Game("Well");
+			rod = Part(game, "rodHi", 0, 500, 20);
+			rod.collider.isTrigger = true;
+			Part(game, "goldcoin", 0, 475, 10).AddComponent<exSprite>().gameObject.AddComponent<Renderer>();
+			GameObject catcher = Part(game, "rodCatcher");
+			Part(catcher, "opened");
+			Part(catcher, "closed");
+			Part(Part(game, "Bounds"), "0", 0, 1130, 10);
+			Part(game, "-1", 0, 520, 10);
+			GameObject buttons = Part(game, "buttons");
+			foreach (string b in new[] { "Up", "Down", "Left", "Right" })
+			{
+				GameObject button = Part(buttons, b, b == "Up" ? -300 : 300, b == "Down" ? -300 : 300, 30);
+				Part(button, "ac");
+				Part(button, "in");
+				Part(button, "pr");
+				button.AddComponent<MinigameWellButton>();
+			}
+			MinigameWell well = game.AddComponent<MinigameWell>();
+			well.enableObject = prize;
+			well.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		Assert.False(GameObject.Find("Well/rodCatcher/closed"));
+		for (int i = 0; i < 20 && !GameObject.Find("Well/rodCatcher/closed"); i++)
+		{
+			Host.Click(GameObject.Find("Well/buttons/Down"));
+			Host.Wait(0.3f);
+		}
+		Assert.False(GameObject.Find("Well/rodCatcher/goldcoin").GetComponent<Renderer>().enabled);
+		Assert.False(GameObject.Find("Well/Bounds/0").collider.enabled);
+		for (int i = 0; i < 40 && GameObject.Find("Well"); i++)
+		{
+			Host.Click(GameObject.Find("Well/buttons/Up"));
+			Host.Wait(0.3f);
+		}
+		AssertWon("Well");
+		Assert.NotNull(GameObject.Find("GlobalEffects_Audio"));
+	}
+}
