@@ -203,4 +203,75 @@ public class MinigameTests2
 		AssertWon("Well");
 		Assert.NotNull(GameObject.Find("GlobalEffects_Audio"));
 	}
+
+	[Fact]
+	public void TheMagesEarringCaughtOnTheHookAndLandedOnTheTrayEndsTheGame()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Mage");
+			Part(game, "rodHi", 0, 600);
+			Part(game, "HookBox", 0, 100, 20);
+			GameObject earring = Part(game, "earring", 0, 110, 10);
+			earring.collider.isTrigger = true;
+			earring.AddComponent<MinigameMageEarring>();
+			Part(game, "0", 9, 70, 10).transform.localPosition = new Vector3(9, 70, 100);
+			MinigameMage mage = game.AddComponent<MinigameMage>();
+			mage.enableObject = new[] { prize };
+			mage.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		Assert.Equal("HookBox", GameObject.Find("Mage/HookBox/earring").transform.parent.name);
+		Host.Frame();
+		AssertWon("Mage");
+		Assert.Equal("Lid", PlayerPrefs.GetString("DeleteOnStart_tutorial(Clone)_0_", ""));
+	}
+
+	[Fact]
+	public void ThePedalAndTheThreeContactsDriveTheMagnetThatOpensTheLock()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Magnet");
+			GameObject sliders = Part(game, "sliders");
+			Part(sliders, "0", 0, 235, 20).AddComponent<MinigameMagnetLockSlider>();
+			Part(sliders, "1", 145, 0, 20).AddComponent<MinigameMagnetLockSlider>();
+			Part(sliders, "2", 145, -100, 20).AddComponent<MinigameMagnetLockSlider>();
+			GameObject left = Part(game, "gearsLeft"), right = Part(game, "gearsRight"), flashes = Part(game, "flashes");
+			for (int i = 0; i < 3; i++) Part(left, i.ToString());
+			for (int i = 0; i < 7; i++) Part(right, i.ToString());
+			for (int i = 0; i < 6; i++) Part(flashes, i.ToString()).SetActive(false);
+			foreach (string chain in new[] { "chain1", "chain2" })
+			{
+				exSpriteAnimation anim = Part(game, "animation." + chain).AddComponent<exSpriteAnimation>();
+				anim.animations.Add(new ex2D.exSpriteAnimClip { name = "minigame.machine." + chain + ".animation", frames = 10 });
+				anim.defaultAnimation = anim.animations[0];
+				anim.playAutomatically = true;
+			}
+			GameObject handle = Part(game, "animation.handle", -300, -300, 40);
+			handle.AddComponent<exSpriteAnimation>().animations.Add(new ex2D.exSpriteAnimClip { name = "minigame.machine.pedal.animation", frames = 3 });
+			handle.AddComponent<MinigameMagnetLockHandle>();
+			Part(game, "bolt", -230, 0);
+			MinigameMagnetLock magnet = game.AddComponent<MinigameMagnetLock>();
+			magnet.enableObjects = prize;
+			magnet.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		foreach (string contact in new[] { "0", "1", "1", "2" }) Host.Click(GameObject.Find("Magnet/sliders/" + contact));
+		Assert.Equal(250f, GameObject.Find("Magnet/sliders/0").transform.localPosition.y);
+		Assert.Equal(175f, GameObject.Find("Magnet/sliders/1").transform.localPosition.x);
+		for (int i = 0; i < 60 && GameObject.Find("Magnet"); i++)
+		{
+			Host.Click(GameObject.Find("Magnet/animation.handle"));
+			Host.Wait(0.3f);
+		}
+		AssertWon("Magnet");
+		Assert.NotNull(GameObject.Find("GlobalEffects_Audio"));
+	}
 }
