@@ -274,4 +274,148 @@ public class MinigameTests2
 		AssertWon("Magnet");
 		Assert.NotNull(GameObject.Find("GlobalEffects_Audio"));
 	}
+
+	[Fact]
+	public void TheCannonShotWithTheLitFuseHitsTheSunAndEndsThePuzzle()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Cannon");
+			foreach (string part in new[] { "tree", "umbrellainhand", "handumbrella", "handfire2", "handfire1" }) Part(game, part);
+			Part(game, "nutPlace1", -150, -200);
+			Part(game, "nutPlace2", 100, -250);
+			GameObject clouds = Part(game, "clouds", 0, 250, 60);
+			Part(clouds, "zeus.bolt");
+			Part(clouds, "flashPlace", 0, -200);
+			Part(game, "storm", -460, 250);
+			GameObject ball = Part(game, "cannonball");
+			ball.transform.localPosition = new Vector3(0, -100, -46);
+			ball.AddComponent<Animation>().AddClip("cannonball0", 5f);
+			ball.GetComponent<Animation>().AddClip("cannonballReturn", 1f);
+			Part(Part(game, "sun", 0, -41), "target");
+			Part(game, "wind", 300, 300, 30).AddComponent<exSprite>();
+			foreach (var touch in new[] { ("nut", -200f, -200f), ("dirt", 100f, -250f), ("umbrella", -250f, 0f), ("fireontree", 0f, -41f), ("cannon", -300f, -300f), ("cannoneer", -350f, -100f) })
+				Part(game, touch.Item1, touch.Item2, touch.Item3, 30);
+			foreach (Transform child in game.transform)
+				if (child.collider) child.gameObject.AddComponent<MinigameCannonTouchableObject>();
+			MinigameCannon cannon = game.AddComponent<MinigameCannon>();
+			cannon.enableObjects = new[] { prize };
+			cannon.deleteObjects = new[] { lid };
+		});
+		Host.Frame();
+		Click("cannon", 0.5f);
+		Click("nut", 0.1f);
+		Click("dirt", 0.1f);
+		Click("wind", 3f);
+		Assert.True(GameObject.Find("Cannon/tree"));
+		Click("wind", 3f);
+		Click("clouds", 1f);
+		Assert.True(GameObject.Find("Cannon/fireontree"));
+		Click("umbrella", 0.1f);
+		Click("cannoneer", 0.1f);
+		Assert.True(GameObject.Find("Cannon/umbrellainhand"));
+		Click("fireontree", 0.1f);
+		Click("cannoneer", 0.1f);
+		Assert.True(GameObject.Find("Cannon/handfire2"));
+		Click("wind", 3f);
+		Click("cannoneer", 5f);
+		AssertWon("Cannon");
+		Assert.Equal("Lid", PlayerPrefs.GetString("DeleteOnStart_tutorial(Clone)_0_", ""));
+	}
+
+	static void Click(string part, float wait)
+	{
+		Host.Click(GameObject.Find("Cannon/" + part));
+		Host.Wait(wait);
+	}
+
+	static int Value(string card) { return int.Parse(card.Substring(card.IndexOf('/') + 1).TrimEnd('o')); }
+
+	[Fact]
+	public void BeatingTheDealerThreeTimesOpensTheThreeLocks()
+	{
+		World.Fresh();
+		World.Play();
+		GameObject game = null;
+		Host.Load(() =>
+		{
+			game = Game("Cards");
+			Part(game, "ramka");
+			GameObject cards = Part(game, "cards", 0, -1000);
+			for (int s = 0; s < 4; s++)
+			{
+				GameObject suit = Part(cards, s.ToString());
+				for (int n = 2; n <= 10; n++) Part(suit, n.ToString());
+			}
+			GameObject places = Part(game, "CardPlaces");
+			for (int i = 0; i < 6; i++) Part(places, i.ToString(), -250 + 100 * i, -300, 40).AddComponent<MinigameCardsCardPlace>();
+			GameObject fields = Part(game, "fields");
+			for (int i = 0; i < 8; i++)
+			{
+				GameObject field = Part(fields, i.ToString(), -350 + 100 * i, 100);
+				Part(field, "window1").SetActive(false);
+				Part(field, "window2");
+				for (int s = 0; s < 4; s++)
+				{
+					GameObject suit = Part(field, s.ToString());
+					for (int n = 2; n <= 10; n++)
+					{
+						Part(suit, n + "m").SetActive(false);
+						Part(suit, n + "o").SetActive(false);
+					}
+				}
+				field.AddComponent<MinigameCardsFieldPlace>();
+			}
+			GameObject nums = Part(game, "NumPlaces");
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject num = Part(nums, i.ToString());
+				foreach (string digit in new[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "00", "20" }) Part(num, digit);
+				num.AddComponent<MinigameCardsNumPlace>();
+			}
+			GameObject board = Part(game, "scoreboard");
+			for (int i = 0; i < 3; i++) { Part(board, "up" + i); Part(board, "down" + i); }
+			GameObject locks = Part(game, "locks");
+			for (int i = 0; i < 3; i++) Part(locks, i.ToString());
+			MinigameCards play = game.AddComponent<MinigameCards>();
+			play.EnableObjects = new[] { prize };
+			play.deleteObjects = new[] { lid };
+		});
+		for (int round = 0; round < 6 && GameObject.Find("Cards"); round++)
+		{
+			Host.Wait(1f);
+			int[] dealer = new int[4];
+			for (int f = 4; f < 8; f++)
+				foreach (Transform suit in GameObject.Find("Cards/fields/" + f).transform)
+					foreach (Transform card in suit)
+						if (card.name.EndsWith("o") && card.gameObject.activeSelf) dealer[f - 4] = Value(suit.name + "/" + card.name);
+			int[] hand = new int[6];
+			for (int i = 0; i < 6; i++)
+			{
+				Vector3 place = GameObject.Find("Cards/CardPlaces/" + i).transform.position;
+				foreach (Transform suit in GameObject.Find("Cards/cards").transform)
+					foreach (Transform card in suit)
+						if (card.position == place) hand[i] = Value(suit.name + "/" + card.name);
+			}
+			int[] pick = Pick(hand, dealer[0] + dealer[1], dealer[2] + dealer[3]);
+			foreach (int i in pick) Host.Click(GameObject.Find("Cards/CardPlaces/" + i));
+			Host.Wait(5f);
+		}
+		AssertWon("Cards");
+	}
+
+	// Two cards that beat the first dealer pair, then two others that beat the second.
+	static int[] Pick(int[] hand, int first, int second)
+	{
+		for (int a = 0; a < 6; a++)
+			for (int b = 0; b < 6; b++)
+				for (int c = 0; c < 6; c++)
+					for (int d = 0; d < 6; d++)
+						if (new HashSet<int> { a, b, c, d }.Count == 4 && hand[a] + hand[b] > first && hand[c] + hand[d] > second)
+							return new[] { a, b, c, d };
+		return new[] { 0, 1, 2, 3 };
+	}
 }
