@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
-// GoogleSkuInfo, Prime31.MonoBehaviourGUI). It answers through GoogleIABManager's events as the store
-// does, and always unpaid: no purchase is owned and a purchase fails, unless a test's own call to
+// GoogleSkuInfo, Prime31.MonoBehaviourGUI). It answers through GoogleIABManager's events in a later
+// frame as the store does, and always unpaid: no purchase is owned and a purchase fails, unless a test's own call to
 // SetPaidForTest lets purchases succeed. Host.Reset makes it unpaid again.
 using System;
 using System.Collections.Generic;
@@ -20,8 +20,29 @@ public class GoogleSkuInfo
 	public override string ToString() { return "<GoogleSkuInfo> productId: " + productId; }
 }
 
-public static class GoogleIABManager
+/// <summary>Raises the store's answers on the main thread in a later frame, as the plug-in's manager object does.</summary>
+public class GoogleIABManager : MonoBehaviour
 {
+	static readonly Queue<Action> answers = new Queue<Action>();
+	static GoogleIABManager instance;
+
+	internal static void Answer(Action answer)
+	{
+		if (!instance)
+		{
+			var go = new GameObject("GoogleIABManager");
+			DontDestroyOnLoad(go);
+			instance = go.AddComponent<GoogleIABManager>();
+			answers.Clear();
+		}
+		answers.Enqueue(answer);
+	}
+
+	void Update()
+	{
+		for (int n = answers.Count; n > 0; n--) answers.Dequeue()();
+	}
+
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -32,10 +53,10 @@ public static class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
-	internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
-	internal static void InventoryQueried(List<GooglePurchase> p, List<GoogleSkuInfo> s) { queryInventorySucceededEvent?.Invoke(p, s); }
-	internal static void PurchaseSucceeded(GooglePurchase p) { purchaseSucceededEvent?.Invoke(p); }
-	internal static void PurchaseFailed(string error) { purchaseFailedEvent?.Invoke(error); }
+	internal static void BillingSupported() { Answer(() => billingSupportedEvent?.Invoke()); }
+	internal static void InventoryQueried(List<GooglePurchase> p, List<GoogleSkuInfo> s) { Answer(() => queryInventorySucceededEvent?.Invoke(p, s)); }
+	internal static void PurchaseSucceeded(GooglePurchase p) { Answer(() => purchaseSucceededEvent?.Invoke(p)); }
+	internal static void PurchaseFailed(string error) { Answer(() => purchaseFailedEvent?.Invoke(error)); }
 }
 
 public static class GoogleIAB

@@ -371,6 +371,11 @@ namespace UnityEngine
 		/// <summary>A fresh engine: no objects, time zero, no input; PlayerPrefs read again from its file.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in Engine.objects)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			Engine.objects.Clear();
 			Engine.destroyQueue.Clear();
 			Engine.invokes.Clear();

@@ -11,7 +11,12 @@ namespace UnityEngine
 	public static class Application
 	{
 		/// <summary>Host settings: where PlayerPrefs and files are saved, network, language.</summary>
-		public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "save");
+		static string savePath = Path.Combine(AppContext.BaseDirectory, "save");
+		public static string persistentDataPath
+		{
+			get { Directory.CreateDirectory(savePath); return savePath; }
+			set { savePath = value; }
+		}
 		public static string dataPath { get; set; } = AppContext.BaseDirectory;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
