@@ -43,6 +43,21 @@ public class GoogleIABManager : MonoBehaviour
 		for (int n = answers.Count; n > 0; n--) answers.Dequeue()();
 	}
 
+	// A new program has no listeners and no answers on the way.
+	internal static void Forget()
+	{
+		billingSupportedEvent = null;
+		billingNotSupportedEvent = null;
+		queryInventorySucceededEvent = null;
+		queryInventoryFailedEvent = null;
+		purchaseCompleteAwaitingVerificationEvent = null;
+		purchaseSucceededEvent = null;
+		purchaseFailedEvent = null;
+		consumePurchaseSucceededEvent = null;
+		consumePurchaseFailedEvent = null;
+		answers.Clear();
+	}
+
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -69,6 +84,12 @@ public static class GoogleIAB
 	{
 		paid = succeed;
 		if (!succeed) owned.Clear();
+	}
+
+	internal static void Forget()
+	{
+		SetPaidForTest(false);
+		GoogleIABManager.Forget();
 	}
 
 	public static void init(string publicKey)

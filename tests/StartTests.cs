@@ -35,6 +35,8 @@ public class StartTests
 		FirstScene();
 		GameObject menuScene = World.Obj("MainMenu");
 		menuScene.AddComponent<IsGamePlay>();
+		World.Obj("Profiles").AddComponent<ProfileSelector>();
+		World.Obj("Tests").AddComponent<AllTests>();
 		Host.Frame();
 
 		Assert.Equal("Anna", GameData.CurrentProfileName);
@@ -59,6 +61,13 @@ public class StartTests
 		Assert.True(World.Logged("[Flurry] event Try log flurry event"));
 		Assert.True(World.Logged("[AppsFlyer] aaa bb"));
 		Assert.True(World.Logged("[GoogleIAB] init"));
+
+		Assert.Equal(780, Screen.height);
+		Host.RegisterScene("Street", () => { });
+		Application.LoadLevel("Street");
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("Profiles"));
+		Assert.Null(GameObject.Find("Tests"));
 	}
 
 	[Fact]

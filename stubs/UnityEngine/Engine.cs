@@ -394,7 +394,7 @@ namespace UnityEngine
 			Resources.cache.Clear();
 			PlayerPrefs.Reload();
 			TouchScreenKeyboard.last = null;
-			GoogleIAB.SetPaidForTest(false);
+			GoogleIAB.Forget();
 			Language.Forget();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.systemLanguage = SystemLanguage.English;
