@@ -163,7 +163,6 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			Input.BeginFrame();
 			MouseEvents();
 			foreach (MonoBehaviour mb in Behaviours())
@@ -389,7 +388,6 @@ namespace UnityEngine
 			prefabs.Clear();
 			Log.Clear();
 			Time.time = 0;
-			Time.frameCount = 0;
 			Input.Clear();
 			Resources.cache.Clear();
 			PlayerPrefs.Reload();

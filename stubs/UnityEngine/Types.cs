@@ -60,7 +60,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static readonly Color black = new Color(0, 0, 0, 1);
 		public static readonly Color white = new Color(1, 1, 1, 1);
-		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
 	public struct Rect
@@ -130,7 +129,6 @@ namespace UnityEngine
 		/// <summary>The fixed step of game time that each frame advances.</summary>
 		public static float deltaTime { get; internal set; } = 0.02f;
 		public static float time { get; internal set; }
-		internal static int frameCount;
 	}
 
 	public static class Screen
