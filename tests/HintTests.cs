@@ -79,10 +79,7 @@ public class HintTests
 		GameObject hint = null;
 		Host.Load(() =>
 		{
-			World.HintButton();
-			World.Obj("Optinon.All");
-			World.Obj("Menu");
-			World.Obj("HUD.GAME.rightbackskip");
+			World.HogInterface();
 			GameObject hogs = World.Obj("_HOGS");
 			GameObject hog = World.Obj("rod", hogs);
 			World.Box("rod.item", new Vector3(100, 100, 0), hog);

@@ -12,10 +12,7 @@ public class HogTests
 		World.Play("crossbow");
 		Host.Load(() =>
 		{
-			World.HintButton();
-			World.Obj("Optinon.All");
-			World.Obj("Menu");
-			World.Obj("HUD.GAME.rightbackskip");
+			World.HogInterface();
 			GameObject scene = World.Obj("@Scene");
 			World.Obj("State", scene).AddComponent<LoadObjectsState>();
 			GameObject hogs = World.Obj("_HOGS", scene);

@@ -3,17 +3,17 @@ using Xunit;
 
 public class MinigameTests
 {
-	static GameObject room, prize, lid;
+	internal static GameObject room, prize, lid;
 
 	// The scene around a minigame: a room with the prize it shows and the lid it takes away.
-	static void Room()
+	internal static void Room()
 	{
 		room = World.Obj("Room", World.Obj("@Scene"));
 		prize = World.Obj("Prize", room, false);
 		lid = World.Obj("Lid", room);
 	}
 
-	static MinigameSoundManager Sounds(GameObject game)
+	internal static MinigameSoundManager Sounds(GameObject game)
 	{
 		MinigameSoundManager sounds = game.AddComponent<MinigameSoundManager>();
 		sounds.sounds = new[] { (AudioClip)Resources.Load("Sounds/turning_vanes") };

@@ -4,15 +4,15 @@ using Xunit;
 
 public class MinigameTests2
 {
-	static GameObject room, prize, lid;
+	static GameObject room { get { return MinigameTests.room; } }
+	static GameObject prize { get { return MinigameTests.prize; } }
+	static GameObject lid { get { return MinigameTests.lid; } }
 
 	static GameObject Game(string name)
 	{
-		room = World.Obj("Room", World.Obj("@Scene"));
-		prize = World.Obj("Prize", room, false);
-		lid = World.Obj("Lid", room);
+		MinigameTests.Room();
 		GameObject game = World.Obj(name, room);
-		game.AddComponent<MinigameSoundManager>().sounds = new[] { (AudioClip)Resources.Load("Sounds/turning_vanes") };
+		MinigameTests.Sounds(game);
 		return game;
 	}
 

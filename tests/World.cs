@@ -150,6 +150,15 @@ public static class World
 		return list;
 	}
 
+	/// <summary>The interface a hidden-object scene moves to its own layer, with the hint button.</summary>
+	public static void HogInterface()
+	{
+		HintButton();
+		Obj("Optinon.All");
+		Obj("Menu");
+		Obj("HUD.GAME.rightbackskip");
+	}
+
 	/// <summary>The hint button (HINT_HUD) with its charge bar, particles and the HUD strip it slides.</summary>
 	public static AutoHint HintButton()
 	{
