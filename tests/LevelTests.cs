@@ -136,9 +136,11 @@ public class LevelTests
 		Host.Wait(0.3f);
 		Assert.True(fade.color.a <= 0f);
 		Assert.Equal(0f, GameObject.Find("GUI_FADE").GetComponent<exSprite>().color.a);
+		exSprite button = World.Obj("Button", window).AddComponent<exSprite>();
 		window.AddComponent<FinalWindowFade>();
 		Host.Wait(0.5f);
 		Assert.True(window.GetComponent<exSprite>().color.a >= 1f);
+		Assert.True(button.color.a >= 1f);
 		Assert.True(fade.color.a >= 0.6f);
 		Assert.Equal(window.transform.position.z + 2, fade.transform.position.z);
 	}

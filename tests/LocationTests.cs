@@ -97,13 +97,12 @@ public class LocationTests
 	}
 
 	[Fact]
-	public void AnAutoLoaderReplacesTheLocationAndResetUserDataClearsTheCounters()
+	public void ANewGameThroughResetUserDataForgetsTheLocationsState()
 	{
 		World.Fresh();
-		Host.RegisterPrefab("House", House);
-		Host.Load(() => World.Obj("Street", World.Obj("@Scene")));
-		LoadObjectsState.ObjectsOnPrefs = 3;
-		LoadObjectsState.DisableOnStart = 2;
+		Level();
+		Host.Click(GameObject.Find("Switch"));
+		Host.Wait(0.5f);
 		World.Obj("Reset").AddComponent<ResetUserData>();
 		World.Obj("Remember").AddComponent<SaveLoadedPrefab>();
 		AutoLoadPrefabByName loader = World.Obj("Auto", active: false).AddComponent<AutoLoadPrefabByName>();
@@ -112,12 +111,15 @@ public class LocationTests
 		loader.EndGame = true;
 		loader.gameObject.SetActive(true);
 		Host.Frame();
-		Assert.Equal(0, LoadObjectsState.ObjectsOnPrefs + LoadObjectsState.DisableOnStart);
 		Assert.Equal("Street", PlayerPrefs.GetString("Last_Scene_Name_", ""));
 		Host.Wait(0.6f);
 		Assert.Null(GameObject.Find("Street"));
-		Assert.NotNull(GameObject.Find("@Scene/House(Clone)"));
 		Assert.Equal("House(Clone)", LoadScenePrefab.currentPrefab);
 		Assert.Equal(1, PlayerPrefs.GetInt("GameIsEnd_", 0));
+
+		Walk("DoorBack");
+		Assert.NotNull(GameObject.Find("Lamp"));
+		Assert.NotNull(GameObject.Find("Bench"));
+		Assert.Null(GameObject.Find("Cat"));
 	}
 }

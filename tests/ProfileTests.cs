@@ -89,6 +89,43 @@ public class ProfileTests
 		Assert.Equal(0.8f, GameData.SoundVolume);
 	}
 
+	static void Music()
+	{
+		GameObject music = World.Obj("@Music");
+		music.AddComponent<AudioSource>();
+		music.AddComponent<MainMusic>().mainSound = (AudioClip)Resources.Load("Sounds/ho_step", typeof(AudioClip));
+	}
+
+	[Fact]
+	public void TheActiveProfilesVolumesAndDifficultyAreAppliedAtTheNextStart()
+	{
+		World.Fresh();
+		Host.Load(() =>
+		{
+			Program.MainMenu();
+			World.Box("MusicKnob", new Vector3(-10, -300, 0)).AddComponent<SoundSlider>().music = true;
+			Music();
+		});
+		Host.Frame();
+		Create("Anna");
+		Host.Point(Find("MusicKnob"));
+		Host.MouseDown();
+		Host.Frame();
+		for (int i = 0; i < 4; i++) Host.Touch(new Vector2(25, 0));
+		Host.MouseUp();
+		Host.Frame();
+		float volume = PlayerPrefs.GetFloat("player_music_vol_key_1", 0f);
+		Assert.Equal(0.9167f, volume, 3);
+		Assert.Equal(volume, Find("@Music").GetComponent<AudioSource>().volume);
+
+		World.Restart();
+		Host.Load(() => { Program.MainMenu(); Music(); });
+		Host.Frame();
+		Assert.Equal("Anna", GameData.CurrentProfileName);
+		Assert.Equal(volume, Find("@Music").GetComponent<AudioSource>().volume);
+		Assert.Equal("easy", GameData.Difficult);
+	}
+
 	[Fact]
 	public void TwoProfilesKeepTheirPlacesEachTimeTheMenuIsShown()
 	{

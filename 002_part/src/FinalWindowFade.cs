@@ -33,6 +33,9 @@ public class FinalWindowFade : MonoBehaviour {
             if (fadeUp) {
                 // FadeUpExSprite returning true ends the fade for the backdrop as well.
                 fadeUp = !GlobalEffects.FadeUpExSprite(gameObject.GetComponent<exSprite>(), 1, fadeSpeed);
+                foreach (Transform child in transform)
+                    if (child.GetComponent<exSprite>())
+                        GlobalEffects.FadeUpExSprite(child.GetComponent<exSprite>(), 1, fadeSpeed);
 				
 				if (fadeObj.transform.position != new Vector3(transform.position.x, transform.position.y, transform.position.z + 2)){
 					fadeObj.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 2); 

@@ -64,6 +64,9 @@ public class ProfilesSystem : MonoBehaviour {
 		GameData.CurrentProfileName   = PlayerPrefs.GetString("Active_User" , "Guest");
 		GameData.CurrentProfileNum    = PlayerPrefs.GetInt(   "Active_User_num" , 0);
 		GameData.PlayerSaveKey        = PlayerPrefs.GetString("Active_User_key" , string.Empty);
+		GameData.Difficult            = PlayerPrefs.GetString("player_difficult_"+GameData.PlayerSaveKey, "easy");
+		GameData.SoundVolume          = PlayerPrefs.GetFloat( "player_music_vol_"+GameData.PlayerSaveKey, 0.5f);
+		GameData.SfxVolume            = PlayerPrefs.GetFloat( "player_sfx_vol_"+GameData.PlayerSaveKey, 0.5f);
 		print( GameData.CurrentProfileName + " -CurrentProfileName");
 		print( GameData.ProfilesCount      + " -ProfilesCount");
 		print( GameData.CurrentProfileNum  + " -CurrentProfileNum");

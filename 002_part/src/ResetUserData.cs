@@ -4,13 +4,16 @@ public class ResetUserData : MonoBehaviour
 {
 
     /// <summary>
-    /// Zeroes the three saved-object counters when this object starts, before any later load reads
-    /// them.
+    /// Zeroes the three saved-object counters and their stored values when this object starts, so
+    /// the next location start reads none of the old state.
     /// </summary>
     void Start()
     {
         LoadObjectsState.ObjectsOnPrefs = 0;
         LoadObjectsState.deletedObjectsOnPrefs = 0;
         LoadObjectsState.DisableOnStart = 0;
+        PlayerPrefs.SetInt("LoadObjectsState.ObjectsOnPrefs_" + GameData.PlayerSaveKey, 0);
+        PlayerPrefs.SetInt("LoadObjectsState.deletedObjectsOnPrefs_" + GameData.PlayerSaveKey, 0);
+        PlayerPrefs.SetInt("LoadObjectsState.DisableOnStart_" + GameData.PlayerSaveKey, 0);
     }
 }
