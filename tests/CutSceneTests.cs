@@ -12,7 +12,7 @@ public class CutSceneTests
 		try
 		{
 			World.Fresh();
-			GameObject room = null, cheese = null, lamp = null;
+			GameObject room = null, cheese = null, lamp = null, sack = null;
 			xmlWorkEx2D anim = null;
 			Host.Load(() =>
 			{
@@ -31,6 +31,9 @@ public class CutSceneTests
 				events.EnableObject = new[] { cheese };
 				events.EnableColider = new[] { lamp };
 				events.DeleteObject = new[] { World.Obj("Bag.closed", room) };
+				sack = World.Obj("Sack", room);
+				sack.AddComponent<exSprite>();
+				events.HideObject = new[] { sack };
 			});
 			Host.Frame();
 			Transform sprite = anim.transform.GetChild(0);
@@ -39,11 +42,13 @@ public class CutSceneTests
 			Assert.True(sprite.localPosition.x > -99.5f && sprite.localPosition.x < 100.5f);
 			Assert.True(sprite.localScale.x < 1f && sprite.GetComponent<exSprite>().color.a < 1f);
 			Assert.False(cheese.activeSelf);
+			Assert.Equal(1f, sack.GetComponent<exSprite>().color.a);
 			Host.Wait(1f);
 			Assert.Null(GameObject.Find("BagAnimation"));
 			Assert.True(cheese.activeSelf);
 			Assert.True(lamp.collider.enabled);
 			Assert.Null(GameObject.Find("Bag.closed"));
+			Assert.Equal(0f, sack.GetComponent<exSprite>().color.a);
 		}
 		finally
 		{

@@ -29,6 +29,7 @@ public class CheeseQuest : MonoBehaviour
 		{			
 			xmlAnim.AnimationIsEnd=false;
 			FinalObj.color=new Color(1,1,1,1);
+			Destroy(this.gameObject);
 		}
 		
 	}
@@ -41,9 +42,9 @@ public class CheeseQuest : MonoBehaviour
 			CheeseAnimations.SetActive(true);			
 			xmlAnim.StartAnimation();
 			Destroy(GameObject.Find("market.cheese.1"));	
-			// This object is gone after the click, so the AnimationIsEnd check in Update does not
-			// run afterwards.
-			Destroy(this.gameObject);
+			// The object stays until Update has revealed the cheese; without its collider the
+			// click does not run again.
+			collider.enabled = false;
 		}
 		
 		

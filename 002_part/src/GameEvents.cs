@@ -32,6 +32,10 @@ public class GameEvents : MonoBehaviour {
 			{
 				ShowObjects();				 
 			}			
+			if(HideObject.Length > 0)
+			{
+				HideObjects();
+			}
 			if(EnableObject.Length > 0)
 			{
 				EnableObjects();				
@@ -58,6 +62,13 @@ public class GameEvents : MonoBehaviour {
 	{
 		for (int i = 0; i < ShowObject.Length; i++) {
 			ShowObject[i].GetComponent<exSprite>().color = new Color(1,1,1,1);
+		}
+	}
+	
+	void HideObjects()
+	{
+		for (int i = 0; i < HideObject.Length; i++) {
+			HideObject[i].GetComponent<exSprite>().color = new Color(1,1,1,0);
 		}
 	}
 	

@@ -31,6 +31,7 @@ public class BagQuest : MonoBehaviour
 		{			
 			xmlAnim.AnimationIsEnd=false;
 			FinalObj.color=new Color(1,1,1,1);
+			Destroy(this.gameObject);
 		}
 
 	}
@@ -45,9 +46,9 @@ public class BagQuest : MonoBehaviour
 			// The item is removed from the inventory before the knife object is destroyed.
 			Destroy(ActivatorObj);
 			GameObject.Find("market.bag.fix2").GetComponent<exSprite>().color=new Color(1,1,1,1);
-			// Destroying this object after Start also stops Update, so the reveal in Update cannot
-			// run.
-			Destroy(this.gameObject);
+			// The object stays until Update has revealed the cheese; without its collider the
+			// click does not run again.
+			collider.enabled = false;
 		}
 
 
