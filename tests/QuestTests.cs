@@ -99,7 +99,10 @@ public class QuestTests
 			aptekar.AddComponent<Aptekar>().PersName = "Pharmacist";
 			door = World.Box("BakeryDoor", new Vector3(200, 0, 0));
 			door.AddComponent<BackeryClosedDoor>();
-			World.Box("Quests", new Vector3(0, 200, 0)).AddComponent<AllQuests>();
+			AllQuests quests = World.Box("Quests", new Vector3(0, 200, 0)).AddComponent<AllQuests>();
+			quests.id_text_name = "Elder";
+			quests.id_text_1 = "ElderStep1";
+			quests.id_text_2 = "ElderStep2";
 		});
 		Host.Frame();
 		Host.Click(aptekar);
@@ -123,6 +126,10 @@ public class QuestTests
 		Assert.Equal("Task1", Text("taskText"));
 		Assert.False(GameData.windowIsOpen);
 		Host.Click(GameObject.Find("Quests"));
+		Assert.Equal("Elder", Text("PersName"));
+		Assert.Equal("ElderStep1", Text("MainText"));
+		Host.Click(GameObject.Find("Quests"));
+		Assert.Equal("ElderStep2", Text("MainText"));
 	}
 
 	[Fact]
@@ -131,7 +138,7 @@ public class QuestTests
 		World.Fresh();
 		GameData.CurrentLang = "en";
 		TaskList list = null;
-		GameObject add = null, done = null, forward = null, back = null;
+		GameObject add = null, done = null, forward = null, back = null, done4 = null;
 		Host.Load(() =>
 		{
 			World.Camera();
@@ -146,6 +153,8 @@ public class QuestTests
 			TaskCompleted completer = done.AddComponent<TaskCompleted>();
 			completer.TaskName = "FindKey";
 			completer.FinalTaskText = "KeyFoundText";
+			done4 = World.Box("Task4Found", new Vector3(200, -200, 0));
+			done4.AddComponent<TaskCompleted>().TaskName = "Task4";
 			forward = World.Box("Forward", new Vector3(0, 200, 0));
 			forward.AddComponent<ChangeTaskListPage>().forward = true;
 			back = World.Box("Back", new Vector3(0, -200, 0));
@@ -172,6 +181,12 @@ public class QuestTests
 		Assert.Equal("2", list.pageNumObject.text);
 		Host.Click(back);
 		Assert.True(TaskList.Tasks[0].nameFont.activeSelf);
+		Host.Click(done4);
+		Assert.True(TaskList.Tasks[3].isCompeted);
+		Assert.False(TaskList.Tasks[3].completedObj.activeSelf);
+		Assert.False(TaskList.Tasks[3].copletedLine.activeSelf);
+		Host.Click(forward);
+		Assert.True(TaskList.Tasks[3].completedObj.activeSelf);
 
 		World.Restart();
 		Host.Load(() => World.Journal());

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// CurrentStep is never set, so it starts at 0 and is only raised when QuestStepsCount is below it.
+/// Each click goes one step further, up to QuestStepsCount, and shows the dialogue window with that
+/// step's text (id_text_1 to id_text_4).
 /// </summary>
 public class AllQuests : MonoBehaviour {
 	
@@ -14,7 +15,7 @@ public class AllQuests : MonoBehaviour {
 	int CurrentStep;	
 	void Start () 
 	{	
-		
+		InitGameOjects();
 	}
 
 
@@ -27,7 +28,7 @@ public class AllQuests : MonoBehaviour {
 	}
 
 	void QuestLogic(){
-		if(QuestStepsCount<CurrentStep)
+		if(CurrentStep<QuestStepsCount)
 			CurrentStep++;
 		
 	}
@@ -35,6 +36,9 @@ public class AllQuests : MonoBehaviour {
 	void OnMouseDown()
 	{
 		QuestLogic();
+		dialogWindow.gameObject.SetActive(true);
+		PersText.text = Language.Get(id_text_name);
+		TaskText.text = GlobalTextFormating.createTextArray(new string[] { id_text_1, id_text_2, id_text_3, id_text_4 }[CurrentStep - 1], 28);
 	}
 	// Update is called once per frame
 	void Update () {

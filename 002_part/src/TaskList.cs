@@ -349,8 +349,8 @@ public class TaskList : MonoBehaviour {
 			// Every task with a matching name is marked, not only the first.
 			if(Tasks[i].taskName==taskName){
 				Tasks[i].isCompeted=true;
-				Tasks[i].completedObj.SetActive(true);
-				Tasks[i].copletedLine.SetActive(true);
+				Tasks[i].completedObj.SetActive(i/3==pageNum);
+				Tasks[i].copletedLine.SetActive(i/3==pageNum);
 				Tasks[i].active.SetActive(false);
 			}
 		}
@@ -361,8 +361,8 @@ public class TaskList : MonoBehaviour {
 		for(int i=0; i<Tasks.Count; i++){
 			if(Tasks[i].taskName==taskName){
 				Tasks[i].isCompeted=true;
-				Tasks[i].completedObj.SetActive(true);
-				Tasks[i].copletedLine.SetActive(true);
+				Tasks[i].completedObj.SetActive(i/3==pageNum);
+				Tasks[i].copletedLine.SetActive(i/3==pageNum);
 				Tasks[i].active.SetActive(false);
 				// The final text replaces taskText, so it is the one saved and reloaded.
 				Tasks[i].taskText=finalText;
