@@ -96,9 +96,9 @@ public class CoinTests
 		});
 		Host.Frame();
 		Host.Click(GameObject.Find("WindowCoin"));
-		coin.GetComponent<exSprite>().color = new Color(1, 1, 1, 1);
-		Host.Frame();
 		Assert.True(GameObject.Find("purse.coin1").GetComponent<CoinScript>().enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("Coin_purse.coin1_enabled_", 0));
+		Assert.False(GameObject.Find("WindowCoin").collider.enabled);
 		Assert.Null(GameObject.Find("coinObjInWindow"));
 
 		flyer.GetComponent<exSprite>().color = new Color(1, 1, 1, 1);

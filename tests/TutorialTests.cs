@@ -24,8 +24,7 @@ public class TutorialTests
 			World.Obj("hint2", windows, false);
 			OpenWindowOnCounter counter = World.Obj("Counter").AddComponent<OpenWindowOnCounter>();
 			counter.windowsParent = windows;
-			counter.openOnCounter = 2;
-			counter.minusOneOnCount = 1;
+			counter.openOnCounter = 1;
 		});
 		Host.Frame();
 	}
@@ -34,10 +33,10 @@ public class TutorialTests
 	public void TheTutorialStepsOnAndReopensTheSavedStepAtTheNextStart()
 	{
 		World.Fresh();
-		PlayerPrefs.SetInt("TutorialCounter, User ", 2);
 		Tutorial();
-		Assert.True(GameObject.Find("Windows").transform.FindChild("hint2").gameObject.activeSelf);
+		Assert.Null(GameObject.Find("hint1"));
 		Host.Click(GameObject.Find("tutor.next"));
+		Assert.NotNull(GameObject.Find("hint1"));
 		Assert.Null(GameObject.Find("tutor.window1"));
 		Assert.NotNull(GameObject.Find("tutor.window2"));
 		Assert.NotNull(GameObject.Find("tutor.arrow"));
@@ -45,6 +44,7 @@ public class TutorialTests
 
 		World.Restart();
 		Tutorial();
+		Assert.NotNull(GameObject.Find("hint1"));
 		Assert.NotNull(GameObject.Find("tutor.window2"));
 		Assert.NotNull(GameObject.Find("tutor.arrow"));
 		Assert.Null(GameObject.Find("tutor.next").GetComponent<AddCountTutorial>());

@@ -53,11 +53,12 @@ public class AddCountTutorial : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saves the tutorial window and action for SaveLoadCurrentTutorWindow, closes and opens the
-	/// listed windows, then removes this script.
+	/// Counts one tutorial step for OpenWindowOnCounter, saves the tutorial window and action for
+	/// SaveLoadCurrentTutorWindow, closes and opens the listed windows, then removes this script.
 	/// </summary>
 	void OpenClose()
 	{
+		OpenWindowOnCounter.TutorialCounter++;
 
 		CloseCurrentWindow.Initialize();
 

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Only finds the FlyToHUD on the disabled coin window object; clicking does nothing.
+/// A coin in a close-up: the click hands it to the coin window's FlyToHUD, which puts it in the
+/// purse, and stores it as taken as GetCoin does.
 /// </summary>
 public class GetCoinFromScene : MonoBehaviour {
     public int coinNum=-1;
@@ -21,5 +22,8 @@ public class GetCoinFromScene : MonoBehaviour {
 
     void OnMouseDown()
     { 
+        flyCoin.GetComponent<exSprite>().color = new Color(1, 1, 1, 1);
+        SaveLoad.SaveDeletedObjects(name);
+        collider.enabled = false;
     }
 }
