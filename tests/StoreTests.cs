@@ -109,13 +109,21 @@ public class StoreTests
 	{
 		World.Fresh();
 		GameObject door = Map();
+		Host.Click(GameObject.Find("Buy"));
+		Host.Wait(0.1f);
 		Host.Click(door);
 		Host.Wait(0.5f);
 		GameObject strip = GameObject.Find("PhotoLenta(Clone)");
 		Assert.NotNull(strip);
 		Assert.NotNull(GameObject.Find("@Scene/Street"));
-		Tap("arrow_right");
-		Assert.Equal(-100f, strip.transform.FindChild("frames").position.x);
+		Assert.Single(Host.Log, l => l.Contains("purchaseProduct com.dalvetra.oepp.free.unlock"));
+		string[] arrows = { "arrow_right", "arrow_right", "arrow_right", "arrow_left" };
+		float[] frames = { -100, -200, -200, -100 };
+		for (int i = 0; i < arrows.Length; i++)
+		{
+			Tap(arrows[i]);
+			Assert.Equal(frames[i], strip.transform.FindChild("frames").position.x);
+		}
 		Host.MoveMouse(new Vector3(600, 400, 0));
 		Host.MouseDown();
 		Host.Frame();
@@ -219,6 +227,17 @@ public class SplashTests
 		again.SetActive(true);
 		Host.Frame();
 		Assert.Null(GameObject.Find("Video") == video ? null : GameObject.Find("Video"));
+		Assert.Equal(2, Host.Log.FindAll(l => l.StartsWith("[movie]")).Count);
+		GameObject clip = World.Obj("Clip", active: false);
+		clip.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+		player = clip.AddComponent<PlayAndroidVideo>();
+		player.Name = "mill";
+		player.onEnable = false;
+		player.onClick = true;
+		clip.SetActive(true);
+		Assert.False(World.Logged("[movie] mill.mp4"));
+		Host.Click(clip);
+		Assert.True(World.Logged("[movie] mill.mp4"));
 
 		DalvetraPlagins.ShowMoreGames();
 		Assert.True(World.Logged("[OpenURL] market://search?q=<dalvetra>"));

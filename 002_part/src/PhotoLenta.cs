@@ -37,7 +37,7 @@ public class PhotoLenta : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && !this.moveToNextFrames)
         {
             this.moveFrames = true;
             this.startX = this.frames.position.x - this.cam.ScreenToWorldPoint(Input.mousePosition).x;

@@ -29,8 +29,9 @@ public class PlayAndroidVideo : MonoBehaviour {
 		play = PlayerPrefs.GetInt("video_" + this.name + "_paleyed_profile: " + GameData.PlayerSaveKey, 0);
 
 		if(PlayOnce && play == 1){
-			// A play-once video already seen by this profile removes its object before OnEnable
-			// can play it.
+			// A play-once video already seen by this profile does not play on enable; Destroy
+			// removes its object only at the end of the frame.
+			onEnable = false;
 			Destroy(this.gameObject);
 		}
 		
@@ -63,9 +64,7 @@ public class PlayAndroidVideo : MonoBehaviour {
 	
 	void OnMouseDown () {
 
-		// Clicks are handled only when onEnable is set, the same flag that gates playback on
-		// enable.
-		if(onEnable){
+		if(onClick){
 			
 			videoIsPlaying = true;
 			

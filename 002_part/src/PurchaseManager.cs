@@ -50,6 +50,7 @@ public class PurchaseManager : MonoBehaviour
         }
         else if (this.buy)
         {
+            this.buy = false;
             GoogleIAB.purchaseProduct(PluginsInfo.GoogleIABproductID);
         }
     }
