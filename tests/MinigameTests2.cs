@@ -119,10 +119,26 @@ public class MinigameTests2
 		Assert.Equal("Prize", PlayerPrefs.GetString("enableOnStart_tutorial(Clone)_0_", ""));
 	}
 
+	static GameObject Letter()
+	{
+		GameObject letter = null;
+		World.Play();
+		Host.Load(() =>
+		{
+			letter = World.Obj("Letter", World.Obj("Desk"), false);
+			OnStrAction story = World.Obj("Story").AddComponent<OnStrAction>();
+			story.actionID = "paper_read";
+			story.EnableObjects = new[] { letter };
+		});
+		Host.Frame();
+		return letter;
+	}
+
 	[Fact]
-	public void InkOnEveryMarkOfThePaperShowsTheMessage()
+	public void InkOnEveryMarkOfThePaperShowsTheMessageAndTheLetterStaysRead()
 	{
 		World.Fresh();
+		PlayerPrefs.SetString("Active_User_key", "key_1");
 		World.Play();
 		GameObject game = null;
 		Host.RegisterPrefab("front", root => root.AddComponent<Renderer>());
@@ -153,7 +169,12 @@ public class MinigameTests2
 		}
 		Assert.True(prize.activeSelf);
 		Assert.Null(GameObject.Find("Lid"));
-		Assert.Equal(1, PlayerPrefs.GetInt("paper_read", 0));
+
+		World.Restart();
+		Assert.True(Letter().activeSelf);
+		World.Restart();
+		PlayerPrefs.SetString("Active_User_key", "key_2");
+		Assert.False(Letter().activeSelf);
 	}
 
 	[Fact]

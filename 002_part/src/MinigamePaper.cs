@@ -139,7 +139,7 @@ public class MinigamePaper : MonoBehaviour
         {
             UnityEngine.Object.Destroy(this.deleteObjects[j]);
         }
-        // Marks the action as done under actionID in PlayerPrefs.
-        PlayerPrefs.SetInt(this.actionID, 1);
+        // Marks the action as done under actionID and the save key, where OnStrAction reads it.
+        PlayerPrefs.SetInt(this.actionID + "_" + GameData.PlayerSaveKey, 1);
     }
 }
