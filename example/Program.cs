@@ -55,6 +55,12 @@ public static class Program
 		EnableCreateUserButton button = menu.AddComponent<EnableCreateUserButton>();
 		button.obj = create;
 		button.objs = new GameObject[0];
+		Obj("OpenCreateMenu", 0, 300).AddComponent<EnableOBJOnClick>().go = menu;
+		GameObject close = Obj("CloseCreateMenu", 0, 200);
+		close.transform.parent = menu.transform;
+		FullActions closing = close.AddComponent<FullActions>();
+		closing.DisableObject = new[] { menu };
+		closing.save = false;
 		Obj("Select", 300, -100).AddComponent<ProfilesEditor>().SelectUser = true;
 		Obj("Delete", 300, -200).AddComponent<ProfilesEditor>().DeleteButton = true;
 		Obj("user_exist", 0, 0, false);

@@ -8,9 +8,8 @@ public class ProfileTests
 
 	static void Create(string name)
 	{
-		GameObject menu = Find("CreateMenu");
-		menu.SetActive(false);
-		menu.SetActive(true);
+		Host.Click(Find("CloseCreateMenu"));
+		Host.Click(Find("OpenCreateMenu"));
 		Host.Click(Find("EnterName"));
 		Host.Type(name);
 		Host.Frame();
