@@ -150,7 +150,7 @@ public class HintTests
 		Host.Frame();
 		Host.Click(open);
 		Assert.True(ShowHintWindow.hintWinOpen);
-		Assert.Equal("That\ndoesn't work here.", window.transform.GetChild(0).GetComponent<exSpriteFont>().text);
+		Assert.Equal("That\ndoesn't\nwork here.", window.transform.GetChild(0).GetComponent<exSpriteFont>().text);
 		Host.Wait(0.5f);
 		Assert.Equal(1f, window.transform.GetChild(1).GetComponent<exSprite>().color.a, 1);
 		Assert.Null(window.transform.GetChild(1).GetComponent<AutoUpAlphaFont>());

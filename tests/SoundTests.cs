@@ -105,9 +105,9 @@ public class SoundTests
 		Host.MouseDown();
 		Host.Frame();
 		Host.Touch(new Vector2(10, 0));
-		Assert.Equal(20f, knob.transform.position.x, 2);
+		Assert.Equal(10f, knob.transform.position.x, 2);
 		Assert.Contains("10", Host.GuiLabels);
-		Host.Touch(new Vector2(20, 0));
-		Assert.Equal(20f, knob.transform.position.x, 2);
+		Host.Touch(new Vector2(45, 0));
+		Assert.Equal(10f, knob.transform.position.x, 2);
 	}
 }

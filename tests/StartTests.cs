@@ -57,7 +57,7 @@ public class StartTests
 		Assert.Null(GameObject.Find("_OpenInGameMenu"));
 
 		Host.Wait(3.5f);
-		Assert.True(World.Logged("[Flurry] session FLURRY_API_KEY_FULL"));
+		Assert.True(World.Logged("[Flurry] session FLURRY_API_KEY_FREE"));
 		Assert.True(World.Logged("[Flurry] event Try log flurry event"));
 		Assert.True(World.Logged("[AppsFlyer] aaa bb"));
 		Assert.True(World.Logged("[GoogleIAB] init"));

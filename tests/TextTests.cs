@@ -30,7 +30,7 @@ public class TextTests
 		});
 		Host.Frame();
 		Assert.Equal("That doesn't work here.", Font("Label").text);
-		Assert.Equal("That\ndoesn't work here.", Font("Wrapped").text);
+		Assert.Equal("That\ndoesn't\nwork here.", Font("Wrapped").text);
 		Assert.Null(GameObject.Find("OnlyRu"));
 		Assert.NotNull(GameObject.Find("OnlyEn"));
 		Assert.Equal("Ничего не происходит.", Font("Doc").text);

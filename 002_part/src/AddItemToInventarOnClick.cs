@@ -15,14 +15,10 @@ public class AddItemToInventarOnClick : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The swap is repeated on destroy, after the save call here, so the save sees the list as it
-	/// was before this swap.
+	/// Only saves the list: the swap belongs to the click, not to an unload or the removal after it.
 	/// </summary>
 	void OnDestroy(){
 		SaveLoad.SaveEnabledHOGS();
-		GameData.activHogs.Remove(DisableHogName);
-		GameData.activHogs.Add(EnableHogName);
-		GameData.currentHog=string.Empty;
 	}
 	
 	void OnMouseDown(){          

@@ -23,6 +23,7 @@ public class AutoHint : MonoBehaviour
     public static List<Vector3> NextSceneHintPositions;
     public static List<HintObject> PairsObjectsHintPositions; 
     private GameObject partCopy;
+    private int pairIndex;
     public static bool resetHints;
     public float timeToClick = 10f;
     private float timeToClickBuf;
@@ -168,9 +169,8 @@ public class AutoHint : MonoBehaviour
                 float diffTime = Time.time - startTime;
                 float scaleAnimSpeed = diffTime * scaleSpeed;
                 float scale;
-                // With no saved value this returns an empty string, not "easy", so the slower /16
-                // rate applies.
-                if (PlayerPrefs.GetString("player_difficult_" + GameData.PlayerSaveKey) == "easy")
+                // With no saved value the difficulty is "easy", as everywhere else.
+                if (PlayerPrefs.GetString("player_difficult_" + GameData.PlayerSaveKey, "easy") == "easy")
                     scale = diffTime / 8;
                 else
                     scale = diffTime / 16;
@@ -487,14 +487,15 @@ public class AutoHint : MonoBehaviour
         partCopy = clone.gameObject;
     }
     /// <summary>
-    /// The random index only chooses which entry is tested for visibility, but CreatePairPartiacles
-    /// always marks entry 0.
+    /// The random index chooses the entry that is tested for visibility and that
+    /// CreatePairPartiacles marks.
     /// </summary>
     bool TryHintPairObjects(bool createPart = true)
     {
         if (PairsObjectsHintPositions.Count > 0)
         {
             int index = Random.Range(0, PairsObjectsHintPositions.Count);
+            pairIndex = index;
             GameObject cat = PairsObjectsHintPositions[index].GetActivator();
             if (!cat) return false;
             if (cat.activeInHierarchy)
@@ -520,9 +521,9 @@ public class AutoHint : MonoBehaviour
 
     void CreatePairPartiacles()
     {
-        InstantiateParticle(PairsObjectsHintPositions[0].GetActivator().transform.position, true);
-        PairsObjectsHintPositions[0].GetActivator().layer = 10;
-        InstantiateParticle(PairsObjectsHintPositions[0].GetObjectPosition(), false);
+        InstantiateParticle(PairsObjectsHintPositions[pairIndex].GetActivator().transform.position, true);
+        PairsObjectsHintPositions[pairIndex].GetActivator().layer = 10;
+        InstantiateParticle(PairsObjectsHintPositions[pairIndex].GetObjectPosition(), false);
     }
 
     bool TryHintWindow(bool createPart = true)

@@ -36,9 +36,12 @@ public class AutoLoadPrefabByName : MonoBehaviour
 
     void StartLoad()
     {
-        // While the hint window is open the timed load is dropped and not retried.
+        // While the hint window is open the timed load waits and is tried again.
         if (ShowHintWindow.hintWinOpen)
+        {
+            Invoke("StartLoad", 0.1f);
             return;
+        }
 
         if (DisableGUI)
         {

@@ -346,7 +346,8 @@ public class BlacksmithdoorMinigame : MonoBehaviour
     }
     void OnMouseDown()
     {
-        if (handle && baraban)
+        // The ring takes a new turn only once the last one has ended.
+        if (handle && baraban && !baraban.moveCircle)
         {
             baraban.RotateNow();
         }

@@ -105,6 +105,9 @@ public class CoinsFlyToBag : MonoBehaviour
 
 	void Update()
 	{		
+		// The start delay counts down while the coin waits to fly.
+		if (fly && TimeToStartFly > 0)
+			TimeToStartFly -= Time.deltaTime;
 		if (fly && TimeToStartFly <= 0)
 		{
 			// -1 marks "not started", so the flight start time is taken on the first frame it
@@ -137,8 +140,10 @@ public class CoinsFlyToBag : MonoBehaviour
 				correctObj.EnableCoin();
 			}
 			fly = false;
-			// Snaps back to the start so the next flight begins from the same spot.
+			// Snaps back to the start so the next flight begins from the same spot, and at its
+			// own start time.
 			gameObject.transform.position = startPos;
+			startTime = -1.0f;
 		}
 	}
 }

@@ -264,7 +264,6 @@ public class DownloadObbExample : MonoBehaviour
         }
 
         print("5 ------------------------ GooglePlayDownloader.FetchOBB()");
-        LoadCurrentLevel();
     }
 
     void LoadCurrentLevel()

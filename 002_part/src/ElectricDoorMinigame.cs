@@ -111,9 +111,9 @@ public class ElectricDoorMinigame : MonoBehaviour
 		Invoke("ShowLastSwitcher", 0.2f);
 		if (sws[numb].on)
 		{
-			// A new AudioSource is added on every flip, but GetComponent returns the first one, so
-			// that source is reused.
-			gameObject.AddComponent< AudioSource>();
+			// One AudioSource is added at the first flip and reused after.
+			if (!gameObject.GetComponent< AudioSource>())
+				gameObject.AddComponent< AudioSource>();
 			audio = gameObject.GetComponent< AudioSource>();
 			audio.playOnAwake = false;
 			audio.clip = SwitchOnSound;
@@ -123,7 +123,8 @@ public class ElectricDoorMinigame : MonoBehaviour
 		}
 		else
 		{
-			gameObject.AddComponent< AudioSource>();
+			if (!gameObject.GetComponent< AudioSource>())
+				gameObject.AddComponent< AudioSource>();
 			audio = gameObject.GetComponent< AudioSource>();
 			audio.playOnAwake = false;
 			audio.clip = SwitchOffSound;

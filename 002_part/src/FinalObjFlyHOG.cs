@@ -44,7 +44,8 @@ public class FinalObjFlyHOG : MonoBehaviour {
        
 	void Awake(){		
 	
-		finalWn=GameObject.Find("HUD.HOG.resultscreen").transform;
+		GameObject activeWin = GameObject.Find("HUD.HOG.resultscreen");
+		if(activeWin) finalWn = activeWin.transform;
 		// finalWin is unset in Awake, so the disabled result screen is always looked up this way.
 		if(!finalWin){
 			

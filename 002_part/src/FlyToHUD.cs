@@ -104,11 +104,13 @@ public class FlyToHUD : MonoBehaviour
 		{
 			// Assumes the first child is named "pick_item(Clone)"; the particle is unparented so
 			// it survives the item's destruction.
-			part = transform.FindChild("pick_item(Clone)").gameObject;
-			partColor = part.renderer.material.GetColor("_TintColor");
+			Transform pick = transform.FindChild("pick_item(Clone)");
+			if (pick)
+				part = pick.gameObject;
 			
 			if (part)
 			{
+				partColor = part.renderer.material.GetColor("_TintColor");
 				part.GetComponent<ParticleRenderer>().enabled = true;
 				partScript = part.AddComponent< FlyObjPartiacle>();
 				part.transform.parent = null;

@@ -14,6 +14,7 @@ public class FlyToPoint : MonoBehaviour
 
 	public bool onUnFade = true;
 	public float timeToStart = 3.0f;
+	private float startDelay;
 
 	private bool fadeDown;
 	private float startTimeToFade;
@@ -27,6 +28,7 @@ public class FlyToPoint : MonoBehaviour
 	{
 		mySpriteObj = gameObject.GetComponent<exSprite>();
 		startPos = transform.position;
+		startDelay = timeToStart;
 		particle = transform.GetChild(0).gameObject;
 		parent = transform.parent.gameObject;
 	}
@@ -93,6 +95,7 @@ public class FlyToPoint : MonoBehaviour
 		}
 		
 		startTime = -1.0f;
+		timeToStart = startDelay;
 		particle.SetActive(false);
 		// Waits 1.5 seconds before fading out the parent group.
 		Invoke("StartFaadeDown", 1.5f);

@@ -222,9 +222,8 @@ public class FullActions : MonoBehaviour
 				}
 			}
 		}
-		// this.audio is the silent source added in DoActions, not the one-shot that actually plays
-		// the clip, so the object is destroyed as soon as this check runs.
-		if (this.canDelete && this.playSoundOnClick && !this.audio.isPlaying)
+		// this.audio is the one-shot source that plays the clip; it is gone once the clip ended.
+		if (this.canDelete && this.playSoundOnClick && (!this.audio || !this.audio.isPlaying))
 		{
 			if (this.save)
 			{
@@ -608,7 +607,7 @@ public class FullActions : MonoBehaviour
 				{
 					// Objects under "FindedObjects" are not turned on here; items that fly to the
 					// HUD and coin windows are turned on without being saved.
-					if (this.EnableObjects[i].transform.parent.name != "FindedObjects")
+					if (!this.EnableObjects[i].transform.parent || this.EnableObjects[i].transform.parent.name != "FindedObjects")
 					{
 						if (!this.EnableObjects[i].GetComponent<FlyToHUD>() && !this.EnableObjects[i].name.Contains("GetCoinsWin"))
 						{
@@ -697,10 +696,10 @@ public class FullActions : MonoBehaviour
 		}
 		if (this.playSoundOnClick != null)
 		{
-			this.audio = base.gameObject.AddComponent<AudioSource>();
 			var oneShotObj = new GameObject();
 			oneShotObj.name = "FullAction_Audio";
 			var oneShotSource = oneShotObj.AddComponent<AudioSource>();
+			this.audio = oneShotSource;
 			oneShotSource.playOnAwake = false;
 			oneShotSource.clip = this.playSoundOnClick;
 			oneShotSource.volume = GameData.SfxVolume;

@@ -528,8 +528,7 @@ public class FullQuest : MonoBehaviour
 				}
 				else
 				{
-					SaveLoad.SaveDeletedItems(deleteObject.GetComponent<InventaryItem>().ID, false);
-					inventar.deleteItem(deleteObject.GetComponent<InventaryItem>().ID, deleteObject);
+					// Without an inventory item there is no id to store or to take off the bar.
 					Destroy(deleteObject);
 				}					
 			}

@@ -27,6 +27,7 @@ class GlobalEffects : MonoBehaviour
 		asource.volume = GameData.SfxVolume;
 		asource.loop = Loop;
 		asource.Play();
+		audioSources.Add(asource);
 		snd.AddComponent<DisableOnSoundEnd>();
     }
 

@@ -31,10 +31,9 @@ public class GlobalTextFormating : MonoBehaviour {//класс для форми
 			}
 			else
 			{
-				// A wrapped word sets the count back to 0, not to its own length, so the next line
-				// can run one word longer than the limit. An empty first word keeps the " "
+				// A wrapped word starts the next line's count. An empty first word keeps the " "
 				// marker, and the next word is then written after it without a separator.
-				currentleng = 0;
+				currentleng = s.Length;
 				ToReturnText = ToReturnText + "\n" + s;
 				NumerOfStrings++;
 			}
@@ -70,7 +69,7 @@ public class GlobalTextFormating : MonoBehaviour {//класс для форми
 			}
 			else
 			{
-				currentleng = 0;
+				currentleng = s.Length;
 				ToReturnText = ToReturnText + "\n" + s;
 				NumerOfStrings++;
 			}
@@ -82,10 +81,9 @@ public class GlobalTextFormating : MonoBehaviour {//класс для форми
 	public static string createTextArrayWhinN (string text_id){ // функция для обработки текста
 		string clarText = Language.Get(text_id); // текст из текстер ресурсов
 		string ToReturnText = string.Empty;
-		// Splits on every backslash and every letter n, so an 'n' inside a word also breaks the
-		// line. The two-character sequence "\n" yields one empty part; a run of two empty parts
-		// adds a blank line.
-		string[] strings = clarText.Split(new char[] {'\\','n'}); //разделяем по символу n
+		// Splits on the two-character sequence "\n"; an empty part between two of them adds a
+		// blank line.
+		string[] strings = clarText.Split(new string[] {"\\n"}, StringSplitOptions.None); //разделяем по символу n
 		int slsh = 0; // вход в область здвоенного n
 
 		foreach (string s in strings)
@@ -98,7 +96,7 @@ public class GlobalTextFormating : MonoBehaviour {//класс для форми
 			else
 			{
 				slsh++;
-				if (slsh == 2) ToReturnText += '\n'; //если две n, то добавляем пустку строку
+				if (slsh == 1) ToReturnText += '\n'; //если две n, то добавляем пустку строку
 			}
 			
 		}

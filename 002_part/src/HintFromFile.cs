@@ -143,10 +143,11 @@ public class HintFromFile : MonoBehaviour
                         }
                         else
                         {
-                            GameObject go2 = GameObject.Find(actName.Remove(actName.Length - 1));
+                            // The whole name first; the cut one only for a trailing carriage return.
+                            GameObject go2 = GameObject.Find(actName);
                             if (!go2)
                             {
-                                go2 = GameObject.Find(actName);
+                                go2 = GameObject.Find(actName.Remove(actName.Length - 1));
                             }
                             if (go2)
                             {

@@ -85,7 +85,7 @@ public class HogHint : MonoBehaviour
         {
             Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, stdPos, Time.deltaTime * 1500);
             if(Camera.main.orthographicSize<384)
-                Camera.main.orthographicSize = Camera.main.orthographicSize + Time.deltaTime * 250;
+                Camera.main.orthographicSize = Mathf.Clamp(Camera.main.orthographicSize + Time.deltaTime * 250, 0, 384);
             else
             {
                 camSizeIncorect = false;

@@ -23,8 +23,8 @@ public class LoadFroGoogleDocs : MonoBehaviour {
         int curentSmb = 0;
         foreach (string o in allWords) 
         {
-            // A word that would push the count to 58 or more starts a new line. Separating spaces
-            // are not counted, so lines can exceed 58 characters.
+            // A word that would push the count to 58 or more starts a new line and its count.
+            // Separating spaces are not counted, so lines can exceed 58 characters.
             if (curentSmb + o.Length < 58)
             {
                 if (a != " ")
@@ -40,9 +40,7 @@ public class LoadFroGoogleDocs : MonoBehaviour {
             }
             else
             {
-                curentSmb = 0;
-                // The count is reset to 0 rather than to the word's length, so the next line may
-                // hold that many more characters.
+                curentSmb = o.Length;
                 a += ("\n") + o;
             }
         }

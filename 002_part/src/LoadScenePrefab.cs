@@ -90,11 +90,11 @@ public class LoadScenePrefab : MonoBehaviour {
 
 	void AddHint()
 	{
-		// Only a BoxCollider gives a hint position; a SphereCollider or no collider adds nothing.
+		// Only a BoxCollider gives a hint position; any other collider or none adds nothing.
 		if (collider && collider.GetType() == typeof(SphereCollider))
 			return;
 
-		if (collider)
+		if (collider is BoxCollider)
 		{
 			coll = (BoxCollider)collider;
 		}
@@ -103,9 +103,10 @@ public class LoadScenePrefab : MonoBehaviour {
 
 		Vector3 pos;
 		
-		// A zero collider center falls back to the transform position.
+		// A zero collider center falls back to the transform position; the center is an offset
+		// from it.
 		if (coll.center != Vector3.zero)
-			pos = coll.center;
+			pos = transform.position + coll.center;
 		else
 			pos = transform.position;
 		
@@ -307,7 +308,7 @@ public class LoadScenePrefab : MonoBehaviour {
 		}
 		
 		// The static zoom flag lets only one click start a transition until the next Start resets
-		// it.
+		// it; a click that starts none clears it again.
 		if (zoom)
 			return;
 		
@@ -337,7 +338,10 @@ public class LoadScenePrefab : MonoBehaviour {
 		}
 		
 		if (ShowHintWindow.hintWinOpen)
+		{
+			zoom = onTutorial;
 			return;
+		}
 		
 		// Stores the current prefab name without its "(Clone)" suffix; "Room(Clone)" becomes
 		// "Room".
@@ -382,7 +386,10 @@ public class LoadScenePrefab : MonoBehaviour {
 			}
 		}
 		else
+		{
+			zoom = onTutorial;
 			Debug.LogError("Errog ! Load scene prefab. GameData.windowIsOpen - " + GameData.windowIsOpen + ", GameData.BlockOnObjectFly - " + GameData.BlockOnObjectFly);
+		}
 		
 		AutoHint.resetHints = true;
 	}

@@ -127,7 +127,7 @@ public class MinigameCards : MonoBehaviour
 			{
                 if (Time.time - startTime > 0.5f)
                 {
-                    locks[curLockToOpen].Translate(-65 * Time.deltaTime, -15 * Time.deltaTime, 0);
+                    locks[curLockToOpen].Translate(-75 * Time.deltaTime, -15 * Time.deltaTime, 0);
                     print("xyi 1");
                 }else
                 {

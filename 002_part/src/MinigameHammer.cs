@@ -81,9 +81,9 @@ public class MinigameHammer : MonoBehaviour
 
 	private void OnMouseDown()
 	{
-        // Ignores clicks during a swing; the 0.8 s delay lets the hammer hit before the ball
-        // moves.
-        if (!hammerAnim.IsPlaying("zoo.power.hammer.animation"))
+        // Ignores clicks during a swing and while the ball moves; the 0.8 s delay lets the hammer
+        // hit before the ball moves.
+        if (!moveBall && !hammerAnim.IsPlaying("zoo.power.hammer.animation"))
         {
             hammerAnim.Play("zoo.power.hammer.animation");
             moveForce = false;

@@ -191,11 +191,11 @@ public class MinigameMagnetLock : MonoBehaviour
         // 0 at 250 lights flash 4, and above 450 lights flash 5 and drives the bolt.
         if (this.rotateSpeed <= 0f)
         {
-            for (int k = 0; k < 5; k++)
+            for (int k = 0; k < 6; k++)
             {
                 if (this.flashes[k].activeSelf)
                 {
-                    this.flashes[k].SetActive(true);
+                    this.flashes[k].SetActive(false);
                 }
             }
         }
@@ -280,10 +280,6 @@ public class MinigameMagnetLock : MonoBehaviour
                                 if (this.flashes[5].activeSelf)
                                 {
                                     this.flashes[5].SetActive(false);
-                                }
-                                if (this.bolt.localPosition.x > -300f)
-                                {
-                                    this.bolt.Translate(-this.boltSpeed * Vector3.right * Time.deltaTime);
                                 }
                             }
                             else

@@ -44,8 +44,7 @@ public class MoveInventoryPanel : MonoBehaviour {
         }
         if (left || right)
         {
-            // This also moves along y by the current y every frame.
-            transform.Translate(-touchDeltaPosition.x * (Time.deltaTime * 150), transform.position.y, 0);
+            transform.Translate(-touchDeltaPosition.x * (Time.deltaTime * 150), 0, 0);
         }
 	}
 

@@ -80,7 +80,7 @@ public class OnStrAction : MonoBehaviour {
 			{
 				// Objects under "FindedObjects" are skipped so found items are not restored into
 				// the scene.
-				if (EnableObjects[i].transform.parent.name != "FindedObjects")
+				if (!EnableObjects[i].transform.parent || EnableObjects[i].transform.parent.name != "FindedObjects")
 				{
 					// Each enabled object takes the next numbered slot of the current prefab's list,
 					// the one SaveLoad.LoadEnabledObjects reads.

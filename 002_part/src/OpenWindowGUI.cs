@@ -54,13 +54,16 @@ public class OpenWindowGUI : MonoBehaviour {
 						sp.color = new Color(sp.color.r, sp.color.g, sp.color.b, Mathf.Lerp(0f, 0.3f, (Time.time - startTime) * 2f));
 					}
 
-					// The fade ends when any sprite reaches full alpha, so children that are only
-					// sprite fonts never stop it.
+					// The fade ends when any sprite reaches full alpha.
 					if(sp.color.a >= 1){
 
 						fadeUp = false;
 					}
 				}
+			}
+			// Windows of only sprite fonts or the backdrop end the fade once its half second is over.
+			if((Time.time - startTime) * 2f >= 1f){
+				fadeUp = false;
 			}
 		}
 	}

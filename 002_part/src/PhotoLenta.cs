@@ -79,7 +79,8 @@ public class PhotoLenta : MonoBehaviour
 
     private int FindNearestPlace()
     {
-        int y = -1;
+        // A strip resting on the last place has no place left of it and stays there.
+        int y = this.framePlacesCount - 1;
         for (int i = 0; i < this.framePlacesCount; i++)
         {
             if (this.frames.position.x > this.framePlaces[i].x)

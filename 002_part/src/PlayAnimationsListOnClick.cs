@@ -28,9 +28,9 @@ public class PlayAnimationsListOnClick : MonoBehaviour {
 	void PlaySound(AudioClip audioClip)
 	{
 		
-		// Adds one more AudioSource per call; GetComponent returns the first one, so later clips
-		// play on that first source.
-		gameObject.AddComponent<AudioSource>();
+		// One AudioSource is added at the first call and reused after.
+		if (!gameObject.GetComponent<AudioSource>())
+			gameObject.AddComponent<AudioSource>();
 		audio = gameObject.GetComponent<AudioSource>();
 		audio.playOnAwake = false;
 		audio.clip = audioClip;

@@ -49,7 +49,7 @@ public class PluginsInfo : MonoBehaviour
         string str = string.Empty;
         Debug.LogError("PluginsInfo, object name " + base.name);
         string str2 = this.GetPackageName();
-        if (GoogleIABproductID == "com.dalvetra.oepp.free")
+        if (!GetMainData.isFullVersion)
         {
             print("isFreeVersion Fllury");
             str = "FLURRY_API_KEY_FREE";

@@ -100,8 +100,8 @@ public class ProfilesEditor : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clears the label and every stored name equal to it, then lowers the count by one. The count
-	/// drops even when no stored name matched.
+	/// Clears the label and every stored name equal to it, then lowers the count by one when a
+	/// stored profile was removed.
 	/// </summary>
 	private void DeleteProfile(int DeleteNumber) {
 		GameData.ProfilesCount = PlayerPrefs.GetInt("profile_count", 0);
@@ -127,17 +127,21 @@ public class ProfilesEditor : MonoBehaviour {
 		}
 		print("Delete profile - " + profileName );
 		// Scans keys 0..4 although slots use 1..4, so a name stored under key 0 is cleared too.
+		bool removed = false;
 		for(int i = 0; i < 5; i++){
 			string compareName = PlayerPrefs.GetString("player_name_"+i, Language.Get("EmptyProfileText"));
 			if(compareName == profileName) {
 				PlayerPrefs.SetString("player_name_"+i, Language.Get("EmptyProfileText"));
+				removed = profileName != Language.Get("EmptyProfileText");
 			}
 		}
-	    GameData.ProfilesCount --;
+		if(removed)
+			GameData.ProfilesCount --;
 		PlayerPrefs.SetInt("profile_count", GameData.ProfilesCount);
 		// Re-shows the highlight background hidden by the last slot click; it is null until some
 		// slot has been clicked.
-		lastDiactivatedButton.SetActive(true);
+		if(lastDiactivatedButton)
+			lastDiactivatedButton.SetActive(true);
         SetObjectsOnPosition();		
 	}
 	

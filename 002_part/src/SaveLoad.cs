@@ -117,8 +117,7 @@ public class SaveLoad : MonoBehaviour
 			
 		}
 		/// <summary>
-		/// Reports whether any item saved in the inventory is also in the deleted list; the id
-		/// argument is not used.
+		/// Reports whether the item with this id is saved in the inventory and in the deleted list.
 		/// </summary>
 		public static bool isDeletedItem(int id)
 		{
@@ -128,7 +127,7 @@ public class SaveLoad : MonoBehaviour
 		        {
 		        	
 		        	int addIt=PlayerPrefs.GetInt("ItemInInventar_"+GameData.PlayerSaveKey+"_"+j,-1);
-		        	if(deletedItems.Contains(addIt))
+		        	if(addIt == id && deletedItems.Contains(addIt))
 					return true;
 		        }
 			
@@ -161,14 +160,13 @@ public class SaveLoad : MonoBehaviour
 			
 		}
 		/// <summary>
-		/// Reads a one-based list, indexes 1 to DeletedItemsCount, unlike the zero-based
-		/// "DeletedItem_" list written above.
+		/// Reads the zero-based "DeletedItem_" list written above, indexes 0 to DeletedItemsCount - 1.
 		/// </summary>
 		List<int> GetDeletedItems()
 		{
 			List<int> deletedItems = new List<int>();
 			
-			 for(int i=1;i<DeletedItemsCount +1;i++)
+			 for(int i=0;i<DeletedItemsCount;i++)
 		        {
 		        	
 		        	int newDeletedItem=PlayerPrefs.GetInt("DeletedItem_"+GameData.PlayerSaveKey+"_"+i,0);
@@ -200,19 +198,20 @@ public class SaveLoad : MonoBehaviour
 		
 		
 		/// <summary>
-		/// Saves the deleted items.
+		/// Saves the deleted items: appends to the same zero-based list as the two-argument form.
 		/// </summary>
 		public static void SaveDeletedItems(int  ID)
 		{
 			if(ID<=0)
 				return;
 			
-			
-			DeletedItemsCount++;
+			DeletedItemsCount=PlayerPrefs.GetInt("DeletedItemsCount_"+GameData.PlayerSaveKey,0);
 			
 			PlayerPrefs.SetInt("DeletedItem_"+GameData.PlayerSaveKey+"_"+DeletedItemsCount,ID);
 			
-			PlayerPrefs.SetInt("DeletedItemsCount_"+GameData.PlayerSaveKey,InventarItemsCount);
+			DeletedItemsCount++;
+			
+			PlayerPrefs.SetInt("DeletedItemsCount_"+GameData.PlayerSaveKey,DeletedItemsCount);
 			PlayerPrefs.Save();
 			
 		}
@@ -220,12 +219,12 @@ public class SaveLoad : MonoBehaviour
 		public static bool IsItemDeleted(int ID)
 		{
 			
-			int deletedItemsCount=PlayerPrefs.GetInt("DeletedItem_"+GameData.PlayerSaveKey,0);
+			int deletedItemsCount=PlayerPrefs.GetInt("DeletedItemsCount_"+GameData.PlayerSaveKey,0);
 			
-			 for(int i=1;i<deletedItemsCount +1;i++)
+			 for(int i=0;i<deletedItemsCount;i++)
 		        {
-		        	string	newDeletedItem=PlayerPrefs.GetString("DeletedItem_"+GameData.PlayerSaveKey+"_"+i,string.Empty);
-		        	if(newDeletedItem.Contains(ID.ToString()))
+		        	int	newDeletedItem=PlayerPrefs.GetInt("DeletedItem_"+GameData.PlayerSaveKey+"_"+i,-1);
+		        	if(newDeletedItem == ID)
 				        	return true;
 			       
 		        }
@@ -542,12 +541,13 @@ public class SaveLoad : MonoBehaviour
 			{
 				string prefName=getCurrentPrefabName();
 				
-				// The index comes from ObjectsOnPrefs while ObjectsOnPrefsHOG is the counter
-				// raised, and no count is written.
-				PlayerPrefs.SetString("enableOnStart_HOG_"+prefName+"_"+LoadObjectsState.ObjectsOnPrefs+"_"+GameData.PlayerSaveKey, ObjectName);
+				// Entries go to the list LoadLastHogEnabledObjects reads, whose names carry "HOG".
+				PlayerPrefs.SetString("enableOnStart_"+prefName+"_"+LoadObjectsState.ObjectsOnPrefs+"_"+GameData.PlayerSaveKey, ObjectName);
 				
 				
-				LoadObjectsState.ObjectsOnPrefsHOG++;
+				LoadObjectsState.ObjectsOnPrefs++;
+				
+				PlayerPrefs.SetInt("LoadObjectsState.ObjectsOnPrefs_"+GameData.PlayerSaveKey, LoadObjectsState.ObjectsOnPrefs);
 			}
 			
 			

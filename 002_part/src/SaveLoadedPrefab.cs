@@ -29,7 +29,8 @@ public class SaveLoadedPrefab : MonoBehaviour {
 			SceneName = LoadScenePrefab.currentPrefab;
 		}
 		
-		// Split at parentheses keeps only the part before "(Clone)".
-		PlayerPrefs.SetString("Last_Scene_Name_" + GameData.PlayerSaveKey, SceneName.Split(new char[] {'(', ')'})[0]);
+		// Split at parentheses keeps only the part before "(Clone)"; with no scene there is no name.
+		if (SceneName != null)
+			PlayerPrefs.SetString("Last_Scene_Name_" + GameData.PlayerSaveKey, SceneName.Split(new char[] {'(', ')'})[0]);
 	}
 }

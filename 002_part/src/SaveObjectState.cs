@@ -25,8 +25,8 @@ public class SaveObjectState : MonoBehaviour
 
 	public void SaveNow ()
 	{
-		saved = true;
 		SaveProperties ();
+		saved = true;
 	}
 	
 	void LoadProperties ()
@@ -132,7 +132,9 @@ public class SaveObjectState : MonoBehaviour
 			}
 		}
 		
-		counter--;
+		// An instance counts down once, at its first save since it was enabled.
+		if (!saved)
+			counter--;
 		if (GameData.LoadingNewLevel && counter <= 0)
 			GameData.LoadingNewLevel = false;
 	}

@@ -159,8 +159,8 @@ public class SceneHint : MonoBehaviour {
 		}
 		if(autoHint.SceneHaveHintObject())
 		{
-			// name here is the GameObject name, the same one used as sceneName.
-			if(!LiastContainsObj(name))
+			// The scene being left is previousScene, the one this list holds by sceneName.
+			if(!LiastContainsObj(previousScene.sceneName))
 			{
 				HintSceneObject ss  = previousScene;
 				AddScene(ss);
@@ -168,7 +168,7 @@ public class SceneHint : MonoBehaviour {
 		}
 		else
 		{
-			int index = LiastContainsObjInListPos(name);
+			int index = LiastContainsObjInListPos(previousScene.sceneName);
 			if(index!=-1)
 				scenesDataList.RemoveAt(index);
 		}

@@ -73,7 +73,9 @@ public class ShowActiveZone : MonoBehaviour {
     {
         Vector3[] newArray = new Vector3[10];
         int j = 0;
-        for (int i = 0; i < ActiveZoneCount; i++)
+        // The count shrinks as entries go, so the loop runs over the count it started with.
+        int count = ActiveZoneCount;
+        for (int i = 0; i < count; i++)
         {
             if (ArrayActiveZonesPosition[i] == Vector3.zero)
             {

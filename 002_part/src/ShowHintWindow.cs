@@ -95,7 +95,8 @@ public class ShowHintWindow : MonoBehaviour {
 
 	void OnEnable()
 	{
-		if (standart)
+		// The first enable comes before Start, which shows the window itself.
+		if (standart && font)
 		{
 			DeleteComponent();
 			ShowWindow();

@@ -164,7 +164,7 @@ public class ShowTextPanel : MonoBehaviour {
             }
             else
             {
-                lineFilled = 0;
+                lineFilled = str.Length;
                 tempStr += ("\n" + str);
                 lineCount++;
                 

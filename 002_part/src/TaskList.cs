@@ -90,8 +90,8 @@ public class TaskList : MonoBehaviour {
 		// count are not cleared here.
 		foreach(Task t in Tasks){
 			string key="Task_"+i+"_"+GameData.PlayerSaveKey;
-			// Fields are joined with spaces, and ReadAllTasks splits on spaces. A name or text
-			// with a space shifts the following fields on load.
+			// Fields are joined with spaces, and ReadAllTasks splits on spaces: the name is the
+			// first field, the completed flag the last, and the text, spaces included, between.
 			string data =t.taskName+' '+t.taskText+' '+t.isCompeted+' '; 
 			PlayerPrefs.SetString(key, data);
 			i++;
@@ -112,10 +112,10 @@ public class TaskList : MonoBehaviour {
 				Task task = new Task();
 				for(int j=0; j< arr.Length; j++){
 					if(j==0)task.taskName=arr[j];
-					if(j==1)task.taskText=arr[j];
-					// Any third field except "False" loads as completed, including one shifted in
-					// by a space in the text.
-					if(j==2){if(arr[j]=="False"){task.isCompeted=false;}else task.isCompeted=true;}
+					if(j==1)task.taskText=string.Join(" ", arr, 1, arr.Length-3);
+					// The flag is the last field before the trailing space; any value except
+					// "False" loads as completed.
+					if(j==arr.Length-2){if(arr[j]=="False"){task.isCompeted=false;}else task.isCompeted=true;}
 				}
 				fromLoad=true;
 				// num is i+1, so a loaded task keeps its saved slot for its row position.

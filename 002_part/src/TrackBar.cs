@@ -24,8 +24,8 @@ public class TrackBar : MonoBehaviour {
 		if(mouseDown && Input.touchCount == 1){
 			if(Input.GetTouch(0).phase == TouchPhase.Moved){
 				tochPos = Input.GetTouch(0).deltaPosition;
-				// The delta is scaled by 100 times frame time, so speed depends on frame time.
-				float posX = this.transform.position.x + tochPos.x * (100*Time.deltaTime);
+				// The delta is already this frame's move, so the knob follows the finger.
+				float posX = this.transform.position.x + tochPos.x;
 
 				// A move that would reach or pass a bound is dropped, not clamped, so the knob can
 				// stop short of it.

@@ -44,6 +44,7 @@ public class xmlWorkEx2D : MonoBehaviour
 
         TakeAwayAllPics();
 
+        frameNum = 0;
         start = true;	
 
         lastFrameTime = Time.time;	
