@@ -29,6 +29,7 @@ public class CoinTests
 			CoinsFlyToBag fly = flying.AddComponent<CoinsFlyToBag>();
 			fly.objToMove = World.Obj("Bag").transform;
 			fly.objToMove.position = new Vector3(2000, -330, 0);
+			fly.TimeToStartFly = 0.5f;
 			fly.coinObjs = new CoinScript[10];
 			for (int i = 0; i < 10; i++) fly.coinObjs[i] = purse[i].GetComponent<CoinScript>();
 			GameObject coin = World.Box("market.coin3", new Vector3(100, 100, 0), room);

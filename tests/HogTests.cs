@@ -183,9 +183,10 @@ public class SearchTests
 		Assert.Equal(0f, GameObject.Find("Flyer").GetComponent<exSprite>().color.a, 1);
 
 		Host.Click(bonus);
+		Host.Frame();
 		Assert.Equal(2, GameData.Items[1]);
 		Assert.DoesNotContain("rod", GameData.activHogs);
-		Assert.Contains("whirl", GameData.activHogs);
+		Assert.Single(GameData.activHogs, "whirl");
 		Assert.Equal(string.Empty, GameData.currentHog);
 
 		GameData.windowIsOpen = true;

@@ -43,6 +43,15 @@ public class LocationTests
 			World.Obj("GUI_FADE").AddComponent<exSprite>();
 			World.Hud();
 			World.Obj("SaveLoad").AddComponent<SaveLoad>();
+			GameObject window = World.Obj("HintWindow");
+			World.Obj("HintText", window).AddComponent<exSpriteFont>();
+			World.Obj("HintBack", window).AddComponent<exSprite>().color = new Color(1, 1, 1, 0);
+			ShowHintWindow open = World.Box("HintOpen", new Vector3(0, -200, 0)).AddComponent<ShowHintWindow>();
+			open.standart = false;
+			open.openWindow = true;
+			ShowHintWindow close = World.Box("HintClose", new Vector3(100, -200, 0)).AddComponent<ShowHintWindow>();
+			close.standart = false;
+			close.closeWindow = true;
 			GameObject scene = World.Obj("@Scene");
 			Street(World.Obj("Street", scene));
 		});
@@ -53,6 +62,12 @@ public class LocationTests
 	{
 		Host.Click(GameObject.Find(door));
 		Host.Wait(3f);
+	}
+
+	static void Hint(string button)
+	{
+		Host.Click(GameObject.Find(button));
+		Host.Wait(0.5f);
 	}
 
 	[Fact]
@@ -68,6 +83,11 @@ public class LocationTests
 		Host.Wait(0.5f);
 		GameObject.Find("Sign").collider.enabled = false;
 		GameObject.Find("Sign").GetComponent<exSprite>().color = new Color(1, 1, 1, 0.25f);
+		// A door clicked while the hint window is open stays shut, and opens once it is closed.
+		Hint("HintOpen");
+		Walk("Door");
+		Assert.NotNull(GameObject.Find("Switch"));
+		Hint("HintClose");
 
 		Walk("Door");
 		Assert.NotNull(GameObject.Find("@Scene/House(Clone)"));
@@ -112,7 +132,11 @@ public class LocationTests
 		loader.gameObject.SetActive(true);
 		Host.Frame();
 		Assert.Equal("Street", PlayerPrefs.GetString("Last_Scene_Name_", ""));
-		Host.Wait(0.6f);
+		// The timed load waits while the hint window is open.
+		Hint("HintOpen");
+		Assert.NotNull(GameObject.Find("Street"));
+		Hint("HintClose");
+		Host.Wait(0.2f);
 		Assert.Null(GameObject.Find("Street"));
 		Assert.Equal("House(Clone)", LoadScenePrefab.currentPrefab);
 		Assert.Equal(1, PlayerPrefs.GetInt("GameIsEnd_", 0));

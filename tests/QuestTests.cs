@@ -33,6 +33,14 @@ public class QuestTests
 			FullActions gate = World.Obj("Gate", room).AddComponent<FullActions>();
 			gate.EnableThisOn_ID = "baker_met";
 			gate.EnableObjects = new[] { World.Obj("Sign", room, false) };
+			// A second quest, listed after the baker's, whose activator is a bar object that is no
+			// inventory item.
+			FullQuest miller = World.Box("Miller", new Vector3(-150, 100, 0), room).AddComponent<FullQuest>();
+			miller.IconInGui = icon;
+			miller.id_final_text = "MillerThanks";
+			miller.ActivatorName1 = "grain";
+			miller.DeleteActivator1 = true;
+			World.Box("grain", new Vector3(300, -330, 0)).AddComponent<ObjInHUD>();
 		});
 		Host.Wait(1.2f);
 		return inventory;
@@ -78,6 +86,14 @@ public class QuestTests
 		Assert.Null(GameObject.Find("Baker"));
 		Assert.NotNull(GameObject.Find("Bread"));
 		Assert.Equal(1, PlayerPrefs.GetInt("BakerQuestEnded_", 0));
+		Assert.Equal(1, ShowActiveZone.ActiveZoneCount);
+		Assert.Equal(new Vector3(-150, 100, 0), ShowActiveZone.ArrayActiveZonesPosition[0]);
+
+		World.Take("grain");
+		Host.Click(GameObject.Find("Miller"));
+		Assert.Equal("MillerThanks", Text("MainText"));
+		Host.Frame();
+		Assert.Null(GameObject.Find("grain"));
 	}
 
 	[Fact]
@@ -152,7 +168,7 @@ public class QuestTests
 			done = World.Box("KeyFound", new Vector3(200, 0, 0));
 			TaskCompleted completer = done.AddComponent<TaskCompleted>();
 			completer.TaskName = "FindKey";
-			completer.FinalTaskText = "KeyFoundText";
+			completer.FinalTaskText = "The key is found";
 			done4 = World.Box("Task4Found", new Vector3(200, -200, 0));
 			done4.AddComponent<TaskCompleted>().TaskName = "Task4";
 			forward = World.Box("Forward", new Vector3(0, 200, 0));
@@ -171,9 +187,9 @@ public class QuestTests
 		Assert.Equal(1f, list.AddTaskWindow.GetChild(5).GetComponent<exSpriteFont>().botColor.a, 1);
 		Host.Click(done);
 		Assert.True(TaskList.Tasks[0].isCompeted);
-		Assert.Equal("KeyFoundText", TaskList.Tasks[0].taskText);
+		Assert.Equal("The key is found", TaskList.Tasks[0].taskText);
 		Assert.True(done.GetComponent<AudioSource>().isPlaying);
-		for (int i = 2; i <= 4; i++) list.AddTask("Task" + i, "Text" + i, false);
+		for (int i = 2; i <= 4; i++) list.AddTask("Task" + i, "Text " + i, false);
 		Assert.False(TaskList.Tasks[3].nameFont.activeSelf);
 		Host.Click(forward);
 		Assert.True(TaskList.Tasks[3].nameFont.activeSelf);
@@ -193,6 +209,8 @@ public class QuestTests
 		Host.Frame();
 		Assert.Equal(4, TaskList.Tasks.Count);
 		Assert.True(TaskList.Tasks[0].isCompeted);
+		Assert.Equal("The key is found", TaskList.Tasks[0].taskText);
+		Assert.False(TaskList.Tasks[1].isCompeted);
 		Assert.Equal("Task4", TaskList.Tasks[3].taskName);
 	}
 }
