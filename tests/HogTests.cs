@@ -182,11 +182,13 @@ public class SearchTests
 		Assert.Equal(1, GameData.Items[0]);
 		Assert.Equal(0f, GameObject.Find("Flyer").GetComponent<exSprite>().color.a, 1);
 
+		int hogs = GameData.activHogs.Count;
 		Host.Click(bonus);
 		Host.Frame();
 		Assert.Equal(2, GameData.Items[1]);
 		Assert.DoesNotContain("rod", GameData.activHogs);
-		Assert.Single(GameData.activHogs, "whirl");
+		Assert.Contains("whirl", GameData.activHogs);
+		Assert.Equal(hogs, GameData.activHogs.Count);
 		Assert.Equal(string.Empty, GameData.currentHog);
 
 		GameData.windowIsOpen = true;
