@@ -111,6 +111,7 @@ public class HintTests
 			World.Obj("First").AddComponent<SceneHint>();
 			street = World.Box("street", new Vector3(100, 0, 0));
 			street.AddComponent<SceneHint>();
+			World.Box("market", new Vector3(0, 100, 0)).AddComponent<SceneHint>();
 			World.Box("AddMarket", new Vector3(-100, 0, 0)).AddComponent<AddHintScene>().sceneName = "street";
 		});
 		Host.Wait(0.2f);
@@ -121,6 +122,10 @@ public class HintTests
 		Assert.Equal(2, SceneHint.scenesDataList.FindAll(s => s.sceneName == "street").Count);
 		Host.Click(street);
 		Assert.Equal(1, PlayerPrefs.GetInt("First_enter_in_Scene_street_user:", 0));
+		// Leaving the street, which has nothing left to find, takes the street off the list.
+		Host.Click(GameObject.Find("market"));
+		Assert.DoesNotContain(SceneHint.scenesDataList, s => s.sceneName == "street");
+		Assert.Contains(SceneHint.scenesDataList, s => s.sceneName == "market");
 		street.SetActive(false);
 		Assert.Empty(SceneHint.inCurrentScene);
 	}
@@ -146,6 +151,9 @@ public class HintTests
 			ShowHintWindow closer = close.AddComponent<ShowHintWindow>();
 			closer.standart = false;
 			closer.closeWindow = true;
+			GameObject tip = World.Obj("Tip", active: false);
+			tip.AddComponent<ShowHintWindow>().id_text_1 = "WrongUse2";
+			World.Box("TipButton", new Vector3(0, 100, 0)).AddComponent<FullActions>().EnableObjects = new[] { tip };
 		});
 		Host.Frame();
 		Host.Click(open);
@@ -158,5 +166,12 @@ public class HintTests
 		Host.Wait(0.5f);
 		Assert.True(window.transform.GetChild(1).GetComponent<exSprite>().color.a <= 0f);
 		Assert.False(ShowHintWindow.hintWinOpen);
+
+		// A standard window shows itself when its object is first turned on.
+		Host.Click(GameObject.Find("TipButton"));
+		Host.Frame();
+		Assert.True(ShowHintWindow.hintWinOpen);
+		Assert.Equal("I can't use it here.", window.transform.GetChild(0).GetComponent<exSpriteFont>().text);
+		Assert.False(World.Logged("Exception"));
 	}
 }

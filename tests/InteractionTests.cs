@@ -16,7 +16,7 @@ public class InteractionTests
 		World.Fresh();
 		Inventory inventory = World.Play("key", "apple");
 		GameObject room = World.Obj("Room");
-		GameObject gem = World.Obj("Gem", room, false), note = World.Obj("Note", room, false);
+		GameObject gem = World.Obj("Gem", room, false), note = World.Obj("Note", active: false);
 		GameObject closeUp = Window("CloseUp", false), window = Window("Window", true);
 		GameObject chest = World.Box("Chest", new Vector3(0, 100, 0));
 		FullActions actions = chest.AddComponent<FullActions>();

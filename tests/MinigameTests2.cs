@@ -49,6 +49,17 @@ public class MinigameTests2
 			strike.deleteObjects = new[] { lid };
 		});
 		Host.Frame();
+		exSprite force = game.transform.FindChild("force").GetComponent<exSprite>();
+		exSpriteAnimation hammer = game.transform.FindChild("hammer.animation").GetComponent<exSpriteAnimation>();
+		// A weak swing: the ball falls back, and a click while it moves is ignored.
+		Host.Wait(1f);
+		Host.Click(game);
+		Host.Wait(0.9f);
+		Host.Click(game);
+		Assert.False(hammer.IsPlaying("zoo.power.hammer.animation"));
+		Host.Wait(1f);
+		Assert.NotNull(GameObject.Find("Hammer"));
+		while (force.scale.y < 0.95f) Host.Frame();
 		Host.Click(game);
 		Host.Wait(2.5f);
 		AssertWon("Hammer");
@@ -125,7 +136,7 @@ public class MinigameTests2
 		World.Play();
 		Host.Load(() =>
 		{
-			letter = World.Obj("Letter", World.Obj("Desk"), false);
+			letter = World.Obj("Letter", active: false);
 			OnStrAction story = World.Obj("Story").AddComponent<OnStrAction>();
 			story.actionID = "paper_read";
 			story.EnableObjects = new[] { letter };

@@ -132,6 +132,20 @@ public class StoreTests
 		Host.MouseUp();
 		Host.Wait(0.5f);
 		Assert.Equal(-200f, strip.transform.FindChild("frames").position.x);
+		// Dragged onto the last place, the strip stays there when it is tapped.
+		Host.MouseDown();
+		Host.Frame();
+		Host.MoveMouse(new Vector3(420, 400, 0));
+		Host.Frame();
+		Host.MouseUp();
+		Host.Wait(0.5f);
+		Assert.Equal(-300f, strip.transform.FindChild("frames").position.x);
+		Host.MouseDown();
+		Host.Frame();
+		Host.MouseUp();
+		Host.Wait(0.5f);
+		Assert.Equal(-300f, strip.transform.FindChild("frames").position.x);
+		Assert.False(World.Logged("Exception"));
 
 		Host.Click(GameObject.Find("PhotoLenta(Clone)/Unlock"));
 		Host.Wait(0.1f);
