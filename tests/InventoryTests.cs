@@ -76,6 +76,7 @@ public class InventoryTests
 			scroll.leftBorder = -50;
 			scroll.rightBorder = 50;
 			mover = World.Obj("Mover");
+			mover.transform.position = new Vector3(0, -330, 0);
 			mover.AddComponent<MoveInventoryPanel>();
 			World.Obj("GCamera").AddComponent<Camera>();
 			World.Box("Frame", new Vector3(300, -200, 0)).AddComponent<InventoryPanel>().panel = strip.transform;
@@ -96,6 +97,7 @@ public class InventoryTests
 		Host.Touch(new Vector2(20, 0));
 		Assert.Equal(60f, strip.transform.position.x, 1);
 		Assert.True(mover.transform.position.x < 0);
+		Assert.Equal(-330f, mover.transform.position.y);
 		Host.MouseUp();
 		Host.Frame();
 		Host.Click(GameObject.Find("Frame"));

@@ -41,6 +41,11 @@ public class ProfileTests
 		Assert.Equal("key_1", PlayerPrefs.GetString("player_saves_key_1", ""));
 		Assert.Equal("easy", PlayerPrefs.GetString("player_difficult_key_1", ""));
 		Assert.Equal("Anna", Label(1));
+		// Delete with no slot picked removes nothing.
+		Host.Click(Find("Delete"));
+		Assert.Equal("Anna", Label(1));
+		Assert.Equal(1, PlayerPrefs.GetInt("profile_count", 0));
+		Assert.False(World.Logged("Exception"));
 
 		Create("Anna");
 		Assert.True(Find("user_exist").activeSelf);
@@ -67,6 +72,8 @@ public class ProfileTests
 		Host.Click(Find("ProfleName_1"));
 		Host.Click(Find("Delete"));
 		Assert.Equal("Empty", PlayerPrefs.GetString("player_name_1", ""));
+		Assert.Equal(1, PlayerPrefs.GetInt("profile_count", 0));
+		Host.Click(Find("Delete"));
 		Assert.Equal(1, PlayerPrefs.GetInt("profile_count", 0));
 
 		World.Restart();
