@@ -73,6 +73,18 @@ public class StoreTests
 		Host.Wait(0.3f);
 	}
 
+	// A finger drags the strip across the screen from one x to another.
+	static void Drag(float fromX, float toX)
+	{
+		Host.MoveMouse(new Vector3(fromX, 400, 0));
+		Host.MouseDown();
+		Host.Frame();
+		Host.MoveMouse(new Vector3(toX, 400, 0));
+		Host.Frame();
+		Host.MouseUp();
+		Host.Wait(0.5f);
+	}
+
 	static GameObject Map()
 	{
 		GameObject door = null;
@@ -124,26 +136,12 @@ public class StoreTests
 			Tap(arrows[i]);
 			Assert.Equal(frames[i], strip.transform.FindChild("frames").position.x);
 		}
-		Host.MoveMouse(new Vector3(600, 400, 0));
-		Host.MouseDown();
-		Host.Frame();
-		Host.MoveMouse(new Vector3(510, 400, 0));
-		Host.Frame();
-		Host.MouseUp();
-		Host.Wait(0.5f);
+		Drag(600, 510);
 		Assert.Equal(-200f, strip.transform.FindChild("frames").position.x);
 		// Dragged onto the last place, the strip stays there when it is tapped.
-		Host.MouseDown();
-		Host.Frame();
-		Host.MoveMouse(new Vector3(420, 400, 0));
-		Host.Frame();
-		Host.MouseUp();
-		Host.Wait(0.5f);
+		Drag(510, 420);
 		Assert.Equal(-300f, strip.transform.FindChild("frames").position.x);
-		Host.MouseDown();
-		Host.Frame();
-		Host.MouseUp();
-		Host.Wait(0.5f);
+		Drag(420, 420);
 		Assert.Equal(-300f, strip.transform.FindChild("frames").position.x);
 		Assert.False(World.Logged("Exception"));
 
