@@ -1,5 +1,7 @@
-[global::System.Serializable]
-public class LangDemoJS : global::UnityEngine.MonoBehaviour {
+using UnityEngine;
+
+[System.Serializable]
+public class LangDemoJS : MonoBehaviour {
     /// <summary>
     /// Unity never calls Main itself; it runs only when other code invokes it.
     /// </summary>

@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
 
-[global::System.Serializable]
-public class NewBehaviourScript : global::UnityEngine.MonoBehaviour
+[Serializable]
+public class NewBehaviourScript : MonoBehaviour
 {
     public virtual void Start()
     {
