@@ -43,12 +43,12 @@ public class FullActions : MonoBehaviour
 	{
 		ShowTextPanel.closeNow = true;
 		EventManager.updateId -= new EventManager.UpdateIdHandler(UpdateEnableThisOnID);
-		base.Invoke("DeleteActiveZone", 0.4f);
+		Invoke("DeleteActiveZone", 0.4f);
 	}
 
 	private void OnDestroy()
 	{
-		base.Invoke("DeleteActiveZone", 0.4f);
+		Invoke("DeleteActiveZone", 0.4f);
 	}
 
 	public void CheckState()
@@ -57,7 +57,7 @@ public class FullActions : MonoBehaviour
 		// this reads the key "<key>_none".
 		if (PlayerPrefs.GetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID, 0) != 1)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -78,19 +78,19 @@ public class FullActions : MonoBehaviour
 	{
 		if (this.ActivatorName != string.Empty)
 		{
-			base.Invoke("AddActiveZone", 0.3f);
+			Invoke("AddActiveZone", 0.3f);
 		}
 	}
 
 	private void Start()
 	{
-		this.questObject = base.gameObject.GetComponent<QuestObject>();
+		this.questObject = gameObject.GetComponent<QuestObject>();
 		// A disabled collider means the player can never click this, so AutoExecIn (in
 		// milliseconds, -1 meaning off) fires the actions automatically; 1500 gives a 1.5 second
 		// delay.
-		if (base.collider && !base.collider.enabled && this.AutoExecIn != -1f)
+		if (collider && !collider.enabled && this.AutoExecIn != -1f)
 		{
-			base.Invoke("VirtualOnMouseDown", this.AutoExecIn/ 1000f);
+			Invoke("VirtualOnMouseDown", this.AutoExecIn/ 1000f);
 		}
 
 		// Without a direct reference, the activator is found by name, with the inactive-object
@@ -114,12 +114,12 @@ public class FullActions : MonoBehaviour
 		}
 		if (this.id_text_1 != string.Empty)
 		{
-			this.textPanel = base.gameObject.AddComponent<ShowTextPanel>();
+			this.textPanel = gameObject.AddComponent<ShowTextPanel>();
 			this.textPanel.id_text_1 = this.id_text_1;
 		}
 		if (this.FadeThisOnClick)
 		{
-			this.sprite = base.gameObject.GetComponent<exSprite>();
+			this.sprite = gameObject.GetComponent<exSprite>();
 		}
 		if (this.MoveToInventar != null && this.inventarItemId != -1)
 		{
@@ -138,7 +138,7 @@ public class FullActions : MonoBehaviour
 				flyToHUD.scaleSpeed = this.inventarScaleSpeed;
 				flyToHUD.TimeToStartFly = this.TimeToFlyInInventar;
             }
-			this.pickItemParticle = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("pick_item"));
+			this.pickItemParticle = (GameObject)Instantiate(GameObject.Find("pick_item"));
 			this.pickItemParticle.GetComponent<ParticleRenderer>().enabled = false;
 		}
 		if (this.RemoveActivatorAfterUse)
@@ -151,10 +151,10 @@ public class FullActions : MonoBehaviour
 	{
 		if (this.id_text_2_final != string.Empty)
 		{
-			this.textPanel = base.gameObject.GetComponent<ShowTextPanel>();
+			this.textPanel = gameObject.GetComponent<ShowTextPanel>();
 			if (!this.textPanel)
 			{
-				this.textPanel = base.gameObject.AddComponent<ShowTextPanel>();
+				this.textPanel = gameObject.AddComponent<ShowTextPanel>();
 			}
 			this.textPanel.id_text_1 = this.id_text_2_final;
 			ShowTextPanel.notShow = false;
@@ -174,9 +174,9 @@ public class FullActions : MonoBehaviour
 		// Runs a deferred trigger once per profile: when the gating key for EnableThisOn_ID
 		// becomes 1 and this object has no "_USED_OBJ_" mark yet, the mark is written before the
 		// trigger so later frames and reloads skip it.
-		if (this.EnableThisOn_ID != "none" && PlayerPrefs.GetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID, 0) == 1 && PlayerPrefs.GetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID + "_USED_OBJ_" + base.name, 0) == 0)
+		if (this.EnableThisOn_ID != "none" && PlayerPrefs.GetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID, 0) == 1 && PlayerPrefs.GetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID + "_USED_OBJ_" + name, 0) == 0)
 		{
-			PlayerPrefs.SetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID + "_USED_OBJ_" + base.name, 1);
+			PlayerPrefs.SetInt(GameData.PlayerSaveKey + "_" + this.EnableThisOn_ID + "_USED_OBJ_" + name, 1);
 			// Resetting to "none" stops this branch from running again this session even if the
 			// used-object key were later cleared.
 			this.EnableThisOn_ID = "none";
@@ -206,18 +206,18 @@ public class FullActions : MonoBehaviour
 					this.canDelete = true;
 					if (this.playSoundOnClick)
 					{
-						if (base.collider)
+						if (collider)
 						{
-							base.collider.enabled = false;
+							collider.enabled = false;
 						}
 					}
 					else
 					{
 						if (this.save)
 						{
-							SaveLoad.SaveDeletedObjects(base.gameObject.name);
+							SaveLoad.SaveDeletedObjects(gameObject.name);
 						}
-						UnityEngine.Object.Destroy(base.gameObject);
+						Destroy(gameObject);
 					}
 				}
 			}
@@ -227,9 +227,9 @@ public class FullActions : MonoBehaviour
 		{
 			if (this.save)
 			{
-				SaveLoad.SaveDeletedObjects(base.gameObject.name);
+				SaveLoad.SaveDeletedObjects(gameObject.name);
 			}
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -281,24 +281,24 @@ public class FullActions : MonoBehaviour
 			}
 			// This object cannot be deactivated without ending its own script, so its visuals and
 			// collider are switched off instead, and DisableOnSoundEnd finishes the job.
-			if (this.DisableObject[i] == base.gameObject)
+			if (this.DisableObject[i] == gameObject)
 			{
-				base.enabled = false;
-				if (base.gameObject.collider)
+				enabled = false;
+				if (gameObject.collider)
 				{
-					base.gameObject.collider.enabled = false;
+					gameObject.collider.enabled = false;
 				}
-				var component = base.GetComponent<exSprite>();
+				var component = GetComponent<exSprite>();
 				if (component)
 				{
 					component.enabled = false;
 				}
-				var component1 = base.GetComponent<exSpriteAnimation>();
+				var component1 = GetComponent<exSpriteAnimation>();
 				if (component1)
 				{
 					component1.enabled = false;
                 }
-				base.gameObject.AddComponent<DisableOnSoundEnd>();
+				gameObject.AddComponent<DisableOnSoundEnd>();
 				if (this.save)
 				{
 					SaveLoad.SaveDisableObjects(this.DisableObject[i].name);
@@ -334,9 +334,9 @@ public class FullActions : MonoBehaviour
 		}
 		if (this.save)
 		{
-			SaveLoad.SaveDeletedObjects(base.gameObject.name);
+			SaveLoad.SaveDeletedObjects(gameObject.name);
 		}
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 
 	private void EnableShowTextPanel()
@@ -397,7 +397,7 @@ public class FullActions : MonoBehaviour
 						if (component.activateCounter <= 0)
 						{
 							this.inventar.deleteItem(component.ID, this.Activator);
-							UnityEngine.Object.Destroy(this.Activator.gameObject);
+							Destroy(this.Activator.gameObject);
 						}
 					}
 					else
@@ -407,11 +407,11 @@ public class FullActions : MonoBehaviour
 				}
 				if (this.RemoveThisOnActive)
 				{
-					base.Invoke("DeleteThis", 0.1f);
+					Invoke("DeleteThis", 0.1f);
 				}
 				else
 				{
-					base.Invoke("EnableShowTextPanel", 0.1f);
+					Invoke("EnableShowTextPanel", 0.1f);
                 }
 				this.DoActions();
 				return;
@@ -529,7 +529,7 @@ public class FullActions : MonoBehaviour
 							if (component.activateCounter <= 0)
 							{
 								this.inventar.deleteItem(component.ID, this.Activator);
-								UnityEngine.Object.Destroy(this.Activator.gameObject);
+								Destroy(this.Activator.gameObject);
 							}
 						}
 						else
@@ -539,11 +539,11 @@ public class FullActions : MonoBehaviour
 					}
 					if (this.RemoveThisOnActive)
 					{
-						base.Invoke("DeleteThis", 0.1f);
+						Invoke("DeleteThis", 0.1f);
 					}
 					else
 					{
-						base.Invoke("EnableShowTextPanel", 0.1f);
+						Invoke("EnableShowTextPanel", 0.1f);
 					}
 					this.DoActions();
 					return;

@@ -332,7 +332,7 @@ public class HintFromFile : MonoBehaviour
         string[] splitStatus = status.Split('.');
         int act = System.Convert.ToInt32(splitStatus[0]);
         int index = System.Convert.ToInt32(splitStatus[1]);
-        int scenesCounter = PlayerPrefs.GetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, (int)0);
+        int scenesCounter = PlayerPrefs.GetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, 0);
         if (scenesCounter == 0)
         {
             string[] splitCurAct = status.Split('.');

@@ -13,7 +13,7 @@ public class HintMap : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-        FoundItemsCount = PlayerPrefs.GetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, (int)0);
+        FoundItemsCount = PlayerPrefs.GetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, 0);
         hintPrefabNames = new List<string>();
         string levelInfoStr = ((TextAsset)Resources.Load("HintFiles/HintMap", typeof(TextAsset))).text;
         string[] splitStr = levelInfoStr.Split('\n');

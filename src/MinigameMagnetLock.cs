@@ -53,17 +53,13 @@ public class MinigameMagnetLock : MonoBehaviour
 
     private int[] slidersDirections;
 
-    public MinigameMagnetLock()
-    {
-    }
-
     private void Start()
     {
-        this.soundManager = ((Component)base.transform).GetComponent<MinigameSoundManager>();
+        this.soundManager = transform.GetComponent<MinigameSoundManager>();
         this.sliders = new Transform[3];
         // Each slider is looked up by its index as a child name, so children of "sliders" must be
         // named "0", "1" and "2"; a missing one leaves a null entry.
-        Transform transforms = base.transform.FindChild("sliders");
+        Transform transforms = transform.FindChild("sliders");
         for (int i = 0; i < 3; i++)
         {
             this.sliders[i] = transforms.FindChild(i.ToString());
@@ -71,27 +67,27 @@ public class MinigameMagnetLock : MonoBehaviour
         // Every slider starts moving in the positive direction.
         this.slidersDirections = new int[] { 1, 1, 1 };
         this.gearsLeft = new Transform[3];
-        transforms = base.transform.FindChild("gearsLeft");
+        transforms = transform.FindChild("gearsLeft");
         for (int j = 0; j < 3; j++)
         {
             this.gearsLeft[j] = transforms.FindChild(j.ToString());
         }
         this.gearsRight = new Transform[7];
-        transforms = base.transform.FindChild("gearsRight");
+        transforms = transform.FindChild("gearsRight");
         for (int k = 0; k < 7; k++)
         {
             this.gearsRight[k] = transforms.FindChild(k.ToString());
         }
         this.flashes = new GameObject[6];
-        transforms = base.transform.FindChild("flashes");
+        transforms = transform.FindChild("flashes");
         for (int l = 0; l < 6; l++)
         {
-            this.flashes[l] = ((Component)transforms.FindChild(l.ToString())).gameObject;
+            this.flashes[l] = transforms.FindChild(l.ToString()).gameObject;
         }
-        this.chain1 = ((Component)base.transform.FindChild("animation.chain1")).GetComponent<exSpriteAnimation>();
-        this.chain2 = ((Component)base.transform.FindChild("animation.chain2")).GetComponent<exSpriteAnimation>();
-        this.handle = ((Component)base.transform.FindChild("animation.handle")).GetComponent<exSpriteAnimation>();
-        this.bolt = base.transform.FindChild("bolt");
+        this.chain1 = transform.FindChild("animation.chain1").GetComponent<exSpriteAnimation>();
+        this.chain2 = transform.FindChild("animation.chain2").GetComponent<exSpriteAnimation>();
+        this.handle = transform.FindChild("animation.handle").GetComponent<exSpriteAnimation>();
+        this.bolt = transform.FindChild("bolt");
     }
 
     public void TouchHandle()
@@ -351,10 +347,10 @@ public class MinigameMagnetLock : MonoBehaviour
     {
         GlobalEffects.PlaySound("fine_games", false);
         this.enableObjects.SetActive(true);
-        for (int i = 0; i < (int)this.deleteObjects.Length; i++)
+        for (int i = 0; i < this.deleteObjects.Length; i++)
         {
-            UnityEngine.Object.Destroy(this.deleteObjects[i]);
+            Destroy(this.deleteObjects[i]);
         }
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

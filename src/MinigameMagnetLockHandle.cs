@@ -7,10 +7,6 @@ public class MinigameMagnetLockHandle : MonoBehaviour
 {
     private MinigameMagnetLock parentScript;
 
-    public MinigameMagnetLockHandle()
-    {
-    }
-
     private void OnMouseDown()
     {
         this.parentScript.TouchHandle();
@@ -19,6 +15,6 @@ public class MinigameMagnetLockHandle : MonoBehaviour
     private void Start()
     {
         // The handle must be a direct child of the lock object.
-        this.parentScript = ((Component)base.transform.parent).GetComponent<MinigameMagnetLock>();
+        this.parentScript = transform.parent.GetComponent<MinigameMagnetLock>();
     }
 }

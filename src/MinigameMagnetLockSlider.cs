@@ -9,10 +9,6 @@ public class MinigameMagnetLockSlider : MonoBehaviour
 
     private int number;
 
-    public MinigameMagnetLockSlider()
-    {
-    }
-
     private void OnMouseDown()
     {
         this.parentScript.TouchSlider(this.number);
@@ -22,7 +18,7 @@ public class MinigameMagnetLockSlider : MonoBehaviour
     {
         // Sliders sit under the "sliders" container, so the lock is two levels up; the object name
         // must parse as an int or Start throws.
-        this.parentScript = ((Component)base.transform.parent.parent).GetComponent<MinigameMagnetLock>();
-        this.number = int.Parse(base.name);
+        this.parentScript = transform.parent.parent.GetComponent<MinigameMagnetLock>();
+        this.number = int.Parse(name);
     }
 }

@@ -21,10 +21,6 @@ public class MinigameMasks : MonoBehaviour
 
     private int rotateMask = -1;
 
-    public MinigameMasks()
-    {
-    }
-
     private void CheckForWin()
     {
         // Angles are rounded because the end of a lerp lands near, not exactly on, multiples of
@@ -39,11 +35,11 @@ public class MinigameMasks : MonoBehaviour
     {
         OpenCloseInventory.panelIsClosed = true;
         OpenCloseInventory.MiniGameIsActive = true;
-        this.soundManager = ((Component)base.transform).GetComponent<MinigameSoundManager>();
+        this.soundManager = transform.GetComponent<MinigameSoundManager>();
         this.masks = new Transform[5];
         for (int i = 0; i < 5; i++)
         {
-            this.masks[i] = base.transform.FindChild(string.Concat("mask", (i + 1).ToString()));
+            this.masks[i] = transform.FindChild(string.Concat("mask", (i + 1).ToString()));
         }
     }
 
@@ -80,10 +76,10 @@ public class MinigameMasks : MonoBehaviour
         GlobalEffects.PlaySound("fine_games", false);
         OpenCloseInventory.MiniGameIsActive = false;
         this.EnableObjects.SetActive(true);
-        for (int i = 0; i < (int)this.deleteObjects.Length; i++)
+        for (int i = 0; i < this.deleteObjects.Length; i++)
         {
-            UnityEngine.Object.Destroy(this.deleteObjects[i]);
+            Destroy(this.deleteObjects[i]);
         }
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

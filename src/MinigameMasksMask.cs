@@ -9,10 +9,6 @@ public class MinigameMasksMask : MonoBehaviour
 
     private int number;
 
-    public MinigameMasksMask()
-    {
-    }
-
     private void OnMouseDown()
     {
         this.parentScript.TouchMask(this.number);
@@ -20,9 +16,9 @@ public class MinigameMasksMask : MonoBehaviour
 
     private void Start()
     {
-        this.parentScript = ((Component)base.transform.parent).GetComponent<MinigameMasks>();
+        this.parentScript = transform.parent.GetComponent<MinigameMasks>();
         // Only the last character of the name is used, so mask names must end in a single digit
         // from 1 to 5.
-        this.number = int.Parse(base.name.Substring(base.name.Length - 1));
+        this.number = int.Parse(name.Substring(name.Length - 1));
     }
 }

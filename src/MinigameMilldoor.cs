@@ -49,10 +49,6 @@ public class MinigameMilldoor : MonoBehaviour
 
     private int rotateCircle = -1;
 
-    public MinigameMilldoor()
-    {
-    }
-
     private void CheckForWin()
     {
         // The difference of two eulerAngles falls in -360..360, so the targets are signed; for
@@ -81,20 +77,20 @@ public class MinigameMilldoor : MonoBehaviour
         {
             case 1:
             {
-                ((Component)this.arrow1.FindChild("in")).gameObject.SetActive(!on);
-                ((Component)this.arrow1.FindChild("ac")).gameObject.SetActive(on);
+                this.arrow1.FindChild("in").gameObject.SetActive(!on);
+                this.arrow1.FindChild("ac").gameObject.SetActive(on);
                 break;
             }
             case 2:
             {
-                ((Component)this.arrow2.FindChild("in")).gameObject.SetActive(!on);
-                ((Component)this.arrow2.FindChild("ac")).gameObject.SetActive(on);
+                this.arrow2.FindChild("in").gameObject.SetActive(!on);
+                this.arrow2.FindChild("ac").gameObject.SetActive(on);
                 break;
             }
             case 3:
             {
-                ((Component)this.arrow3.FindChild("in")).gameObject.SetActive(!on);
-                ((Component)this.arrow3.FindChild("ac")).gameObject.SetActive(on);
+                this.arrow3.FindChild("in").gameObject.SetActive(!on);
+                this.arrow3.FindChild("ac").gameObject.SetActive(on);
                 break;
             }
         }
@@ -102,16 +98,16 @@ public class MinigameMilldoor : MonoBehaviour
 
     private void Start()
     {
-        this.soundManager = ((Component)base.transform).GetComponent<MinigameSoundManager>();
-        this.arrow1 = base.transform.FindChild("arrow1");
-        this.arrow2 = base.transform.FindChild("arrow2");
-        this.arrow3 = base.transform.FindChild("arrow3");
-        this.circle1 = base.transform.FindChild("circle1");
-        this.circle2 = base.transform.FindChild("circle2");
-        this.circle3 = base.transform.FindChild("circle3");
-        this.answer1 = ((Component)this.circle1.FindChild("answer1")).gameObject;
-        this.answer2 = ((Component)this.circle2.FindChild("answer2")).gameObject;
-        this.answer3 = ((Component)this.circle3.FindChild("answer3")).gameObject;
+        this.soundManager = transform.GetComponent<MinigameSoundManager>();
+        this.arrow1 = transform.FindChild("arrow1");
+        this.arrow2 = transform.FindChild("arrow2");
+        this.arrow3 = transform.FindChild("arrow3");
+        this.circle1 = transform.FindChild("circle1");
+        this.circle2 = transform.FindChild("circle2");
+        this.circle3 = transform.FindChild("circle3");
+        this.answer1 = this.circle1.FindChild("answer1").gameObject;
+        this.answer2 = this.circle2.FindChild("answer2").gameObject;
+        this.answer3 = this.circle3.FindChild("answer3").gameObject;
         this.answer1.SetActive(false);
         this.answer2.SetActive(false);
         this.answer3.SetActive(false);
@@ -183,18 +179,18 @@ public class MinigameMilldoor : MonoBehaviour
     {
         print("you win!!!!!!!!!!!! Mill door minigame");
         // Enabled objects are recorded by name so the opened state is restored after loading.
-        for (int i = 0; i < (int)this.enableObjects.Length; i++)
+        for (int i = 0; i < this.enableObjects.Length; i++)
         {
             print(this.enableObjects[i].name);
             this.enableObjects[i].SetActive(true);
             SaveLoad.SaveEnabledObjects(this.enableObjects[i].name);
         }
-        for (int j = 0; j < (int)this.deleteObjects.Length; j++)
+        for (int j = 0; j < this.deleteObjects.Length; j++)
         {
-            UnityEngine.Object.Destroy(this.deleteObjects[j]);
+            Destroy(this.deleteObjects[j]);
         }
         // Destroy takes effect at the end of the frame, so the sound call after it still runs.
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
         GlobalEffects.PlaySound("fine_games", false);
     }
 }

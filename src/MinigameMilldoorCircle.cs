@@ -9,10 +9,6 @@ public class MinigameMilldoorCircle : MonoBehaviour
 
     private int number;
 
-    public MinigameMilldoorCircle()
-    {
-    }
-
     private void OnMouseDown()
     {
         this.parentScript.TouchCircle(this.number);
@@ -33,9 +29,9 @@ public class MinigameMilldoorCircle : MonoBehaviour
 
     private void Start()
     {
-        this.parentScript = ((Component)base.transform.parent).GetComponent<MinigameMilldoor>();
+        this.parentScript = transform.parent.GetComponent<MinigameMilldoor>();
         // The dial name must end in a digit from 1 to 3 for the number to match a case in the
         // parent.
-        this.number = int.Parse(base.name.Substring(base.name.Length - 1));
+        this.number = int.Parse(name.Substring(name.Length - 1));
     }
 }

@@ -31,10 +31,6 @@ public class MinigamePaper : MonoBehaviour
 
     private MinigameSoundManager soundManager;
 
-    public MinigamePaper()
-    {
-    }
-
     private void CheckForWin()
     {
         bool flag;
@@ -66,7 +62,7 @@ public class MinigamePaper : MonoBehaviour
     {
         if (this.flask)
         {
-            ((Component)this.flask).gameObject.SetActive(false);
+            this.flask.gameObject.SetActive(false);
         }
     }
 
@@ -74,12 +70,12 @@ public class MinigamePaper : MonoBehaviour
     {
         // The flask stays visible for 0.7 s after a click, and clicks during that time are
         // ignored, limiting the click rate.
-        if (!((Component)this.flask).gameObject.activeSelf)
+        if (!this.flask.gameObject.activeSelf)
         {
-            Transform transforms = (Transform)UnityEngine.Object.Instantiate(this.frontPrefab, Vector3.zero, Quaternion.identity);
+            Transform transforms = (Transform)Instantiate(this.frontPrefab, Vector3.zero, Quaternion.identity);
             transforms.position = new Vector3(0f, 0f, -10f);
-            transforms.parent = base.transform;
-            Material material = ((Component)transforms).renderer.material;
+            transforms.parent = transform;
+            Material material = transforms.renderer.material;
             Vector3 vector3 = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
             float single = vector3.x;
             float single1 = vector3.y;
@@ -90,13 +86,13 @@ public class MinigamePaper : MonoBehaviour
             float single3 = 0.6f - ((single1 + 25f) / 783f + 0.25f);
             material.SetFloat("_YOffset", single3);
             this.touches.Add(vector3);
-            transforms = (Transform)UnityEngine.Object.Instantiate(this.chernilaPrefab, Vector3.zero, Quaternion.identity);
+            transforms = (Transform)Instantiate(this.chernilaPrefab, Vector3.zero, Quaternion.identity);
             transforms.position = new Vector3(single, single1, -20f);
             this.flask.position = new Vector3(single + 90f, single1 + 30f, -20f);
-            ((Component)this.flask).gameObject.SetActive(true);
+            this.flask.gameObject.SetActive(true);
             // HideFlask checks that the flask still exists because this delayed call can fire
             // after the flask is destroyed.
-            base.Invoke("HideFlask", 0.7f);
+            Invoke("HideFlask", 0.7f);
             this.soundManager.Play();
             this.CheckForWin();
         }
@@ -104,24 +100,24 @@ public class MinigamePaper : MonoBehaviour
 
     private void Start()
     {
-        this.soundManager = ((Component)base.transform).GetComponent<MinigameSoundManager>();
+        this.soundManager = transform.GetComponent<MinigameSoundManager>();
         this.winTouches = new Vector3[this.arrLength];
         // Targets use the camera's z so the distance check compares only x and y in practice.
-        this.winTouches[0] = new Vector3(-190f, -50f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[1] = new Vector3(-170f, 55f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[2] = new Vector3(-90f, 150f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[3] = new Vector3(0f, 180f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[4] = new Vector3(130f, 150f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[5] = new Vector3(205f, 50f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[6] = new Vector3(205f, -50f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[7] = new Vector3(140f, -140f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[8] = new Vector3(30f, -180f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[9] = new Vector3(-95f, -170f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[10] = new Vector3(-55f, 30f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[11] = new Vector3(90f, 40f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[12] = new Vector3(80f, -55f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[13] = new Vector3(-45f, -65f, ((Component)Camera.mainCamera).transform.position.z);
-        this.winTouches[14] = new Vector3(30f, -30f, ((Component)Camera.mainCamera).transform.position.z);
+        this.winTouches[0] = new Vector3(-190f, -50f, Camera.mainCamera.transform.position.z);
+        this.winTouches[1] = new Vector3(-170f, 55f, Camera.mainCamera.transform.position.z);
+        this.winTouches[2] = new Vector3(-90f, 150f, Camera.mainCamera.transform.position.z);
+        this.winTouches[3] = new Vector3(0f, 180f, Camera.mainCamera.transform.position.z);
+        this.winTouches[4] = new Vector3(130f, 150f, Camera.mainCamera.transform.position.z);
+        this.winTouches[5] = new Vector3(205f, 50f, Camera.mainCamera.transform.position.z);
+        this.winTouches[6] = new Vector3(205f, -50f, Camera.mainCamera.transform.position.z);
+        this.winTouches[7] = new Vector3(140f, -140f, Camera.mainCamera.transform.position.z);
+        this.winTouches[8] = new Vector3(30f, -180f, Camera.mainCamera.transform.position.z);
+        this.winTouches[9] = new Vector3(-95f, -170f, Camera.mainCamera.transform.position.z);
+        this.winTouches[10] = new Vector3(-55f, 30f, Camera.mainCamera.transform.position.z);
+        this.winTouches[11] = new Vector3(90f, 40f, Camera.mainCamera.transform.position.z);
+        this.winTouches[12] = new Vector3(80f, -55f, Camera.mainCamera.transform.position.z);
+        this.winTouches[13] = new Vector3(-45f, -65f, Camera.mainCamera.transform.position.z);
+        this.winTouches[14] = new Vector3(30f, -30f, Camera.mainCamera.transform.position.z);
         this.touches = new List<Vector3>();
     }
 
@@ -131,13 +127,13 @@ public class MinigamePaper : MonoBehaviour
     /// </summary>
     private void Win()
     {
-        for (int i = 0; i < (int)this.enableGameObjects.Length; i++)
+        for (int i = 0; i < this.enableGameObjects.Length; i++)
         {
             this.enableGameObjects[i].SetActive(true);
         }
-        for (int j = 0; j < (int)this.deleteObjects.Length; j++)
+        for (int j = 0; j < this.deleteObjects.Length; j++)
         {
-            UnityEngine.Object.Destroy(this.deleteObjects[j]);
+            Destroy(this.deleteObjects[j]);
         }
         // Marks the action as done under actionID and the save key, where OnStrAction reads it.
         PlayerPrefs.SetInt(this.actionID + "_" + GameData.PlayerSaveKey, 1);

@@ -20,13 +20,9 @@ public class MinigameSoundManager : MonoBehaviour
 
     private List<string> soundNames;
 
-    public MinigameSoundManager()
-    {
-    }
-
     private AudioSource InitAudioSource()
     {
-        AudioSource audioSource = base.gameObject.AddComponent<AudioSource>();
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
         audioSource.playOnAwake = false;
         return audioSource;
     }
@@ -68,7 +64,7 @@ public class MinigameSoundManager : MonoBehaviour
     /// </summary>
     public void Play()
     {
-        if ((int)this.sounds.Length > 0)
+        if (this.sounds.Length > 0)
         {
             if (this.aud == null)
             {
@@ -86,7 +82,7 @@ public class MinigameSoundManager : MonoBehaviour
     private void Start()
     {
         this.soundNames = new List<string>();
-        for (int i = 0; i < (int)this.sounds.Length; i++)
+        for (int i = 0; i < this.sounds.Length; i++)
         {
             this.soundNames.Add(this.sounds[i].name);
         }

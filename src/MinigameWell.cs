@@ -37,17 +37,13 @@ public class MinigameWell : MonoBehaviour
 
     private float moveKoef = 5f;
 
-    public MinigameWell()
-    {
-    }
-
     public void CatchCoin()
     {
         // Catching only happens once; it hides the coin, attaches it to the catcher and turns off
         // the top bound collider so the rod can rise out.
         if (!this.wearCoin)
         {
-            ((Component)this.coin).renderer.enabled = false;
+            this.coin.renderer.enabled = false;
             this.coin.parent = this.catcher;
             this.catcherClosed.SetActive(true);
             this.catcherOpened.SetActive(false);
@@ -71,7 +67,7 @@ public class MinigameWell : MonoBehaviour
 
     private void Start()
     {
-        this.soundManager = ((Component)base.transform).GetComponent<MinigameSoundManager>();
+        this.soundManager = transform.GetComponent<MinigameSoundManager>();
         // Find is called twice because the first result is only tested; inactive objects are not
         // found, so this runs only while they are still active.
         if (GameObject.Find("well.closeup.fullwell"))
@@ -82,13 +78,13 @@ public class MinigameWell : MonoBehaviour
         {
             GameObject.Find("well.closeup.emptywell").SetActive(false);
         }
-        this.rodHi = base.transform.FindChild("rodHi");
-        this.coin = base.transform.FindChild("goldcoin");
-        this.catcher = base.transform.FindChild("rodCatcher");
-        this.catcherOpened = ((Component)this.catcher.FindChild("opened")).gameObject;
-        this.catcherClosed = ((Component)this.catcher.FindChild("closed")).gameObject;
+        this.rodHi = transform.FindChild("rodHi");
+        this.coin = transform.FindChild("goldcoin");
+        this.catcher = transform.FindChild("rodCatcher");
+        this.catcherOpened = this.catcher.FindChild("opened").gameObject;
+        this.catcherClosed = this.catcher.FindChild("closed").gameObject;
         this.catcherClosed.SetActive(false);
-        this.upCollider = ((Component)base.transform.FindChild("Bounds/0")).collider;
+        this.upCollider = transform.FindChild("Bounds/0").collider;
     }
 
     /// <summary>
@@ -157,12 +153,12 @@ public class MinigameWell : MonoBehaviour
     {
         GlobalEffects.PlaySound("fine_games", false);
         this.enableObject.SetActive(true);
-        for (int i = 0; i < (int)this.deleteObjects.Length; i++)
+        for (int i = 0; i < this.deleteObjects.Length; i++)
         {
-            UnityEngine.Object.Destroy(this.deleteObjects[i]);
+            Destroy(this.deleteObjects[i]);
         }
         // Clears the global window flag so the scene accepts input again after the well closes.
         GameData.windowIsOpen = false;
-        UnityEngine.Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -17,10 +17,6 @@ public class MinigameWellButton : MonoBehaviour
 
     private GameObject prBtn;
 
-    public MinigameWellButton()
-    {
-    }
-
     private void ButtonUp()
     {
         this.acBtn.SetActive(true);
@@ -33,7 +29,7 @@ public class MinigameWellButton : MonoBehaviour
         this.acBtn.SetActive(false);
         this.prBtn.SetActive(true);
         // The pressed sprite shows for 0.05 s, after which the hover sprite returns.
-        base.Invoke("ButtonUp", 0.05f);
+        Invoke("ButtonUp", 0.05f);
     }
 
     private void OnMouseEnter()
@@ -51,11 +47,11 @@ public class MinigameWellButton : MonoBehaviour
     private void Start()
     {
         // Buttons sit two levels below the well object.
-        this.parentScript = ((Component)base.transform.parent.parent).GetComponent<MinigameWell>();
-        this.buttonName = base.name.ToLower();
-        this.acBtn = ((Component)base.transform.FindChild("ac")).gameObject;
-        this.inBtn = ((Component)base.transform.FindChild("in")).gameObject;
-        this.prBtn = ((Component)base.transform.FindChild("pr")).gameObject;
+        this.parentScript = transform.parent.parent.GetComponent<MinigameWell>();
+        this.buttonName = name.ToLower();
+        this.acBtn = transform.FindChild("ac").gameObject;
+        this.inBtn = transform.FindChild("in").gameObject;
+        this.prBtn = transform.FindChild("pr").gameObject;
         this.acBtn.SetActive(false);
         this.prBtn.SetActive(false);
     }

@@ -47,7 +47,7 @@ public class PluginsInfo : MonoBehaviour
     private void StartFlury()
     {
         string str = string.Empty;
-        Debug.LogError("PluginsInfo, object name " + base.name);
+        Debug.LogError("PluginsInfo, object name " + name);
         string str2 = this.GetPackageName();
         if (!GetMainData.isFullVersion)
         {
@@ -61,7 +61,7 @@ public class PluginsInfo : MonoBehaviour
         }
         new FlurryAndroid();
         FlurryAndroid.onStartSession(str, false, false, true);
-        base.Invoke("TryLogFlurryEvent", 3f);
+        Invoke("TryLogFlurryEvent", 3f);
     }
 
     private void Start()

@@ -28,7 +28,7 @@ public class PurchaseButton : MonoBehaviour
         }
         this.states[2].SetActive(false);
         this.states[1].SetActive(true);
-        base.Invoke("SetActive0", this.delay);
+        Invoke("SetActive0", this.delay);
     }
 
     private void OnMouseEnter()
@@ -68,7 +68,7 @@ public class PurchaseButton : MonoBehaviour
     {
         this.states[0].SetActive(false);
         this.states[1].SetActive(true);
-        base.Invoke("SetActive3", this.delay);
+        Invoke("SetActive3", this.delay);
     }
 
     private void SetActive0()
