@@ -71,15 +71,15 @@ public class AutoLoadPrefabByName : MonoBehaviour
 
             GameObject sceneParent = GameObject.Find("@Scene");
 
-            GameObject g = null;
+            GameObject lastChild = null;
             // Only the last child of @Scene is kept and destroyed; with no children, Destroy gets
             // null.
             if (sceneParent.transform.childCount > 0)
             {
                 foreach (Transform child in sceneParent.transform)
-                    g = child.gameObject;
+                    lastChild = child.gameObject;
             }
-            Destroy(g);
+            Destroy(lastChild);
             // Unloading after Destroy lets the old part's assets be freed before the new prefab is
             // loaded.
             Resources.UnloadUnusedAssets();            
@@ -87,11 +87,11 @@ public class AutoLoadPrefabByName : MonoBehaviour
             GameObject prefabToLoad = Resources.Load(prefabName) as GameObject;
 
             // Throws if no resource matches prefabName, because Load then returns null.
-            GameObject g1 = (GameObject)Instantiate(prefabToLoad, Vector3.zero, Quaternion.identity);
-            g1.transform.parent = sceneParent.transform;
+            GameObject level = (GameObject)Instantiate(prefabToLoad, Vector3.zero, Quaternion.identity);
+            level.transform.parent = sceneParent.transform;
 
             // Stores the instance name, which carries the "(Clone)" suffix that Unity adds.
-            LoadScenePrefab.currentPrefab = g1.name;
+            LoadScenePrefab.currentPrefab = level.name;
         }
     }
 }

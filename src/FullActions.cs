@@ -288,15 +288,15 @@ public class FullActions : MonoBehaviour
 				{
 					gameObject.collider.enabled = false;
 				}
-				var component = GetComponent<exSprite>();
-				if (component)
+				var ownSprite = GetComponent<exSprite>();
+				if (ownSprite)
 				{
-					component.enabled = false;
+					ownSprite.enabled = false;
 				}
-				var component1 = GetComponent<exSpriteAnimation>();
-				if (component1)
+				var ownAnimation = GetComponent<exSpriteAnimation>();
+				if (ownAnimation)
 				{
-					component1.enabled = false;
+					ownAnimation.enabled = false;
                 }
 				gameObject.AddComponent<DisableOnSoundEnd>();
 				if (this.save)
@@ -387,16 +387,16 @@ public class FullActions : MonoBehaviour
 				}
 				if (this.RemoveActivatorAfterUse)
 				{
-					var component = this.Activator.GetComponent<InventaryItem>();
-					if (component)
+					var item = this.Activator.GetComponent<InventaryItem>();
+					if (item)
 					{
-						component.activateCounter--;
-						component.saveCounter();
+						item.activateCounter--;
+						item.saveCounter();
 						// An item with several uses is removed from the inventory only when its
 						// counter reaches zero or below; the counter is saved every time.
-						if (component.activateCounter <= 0)
+						if (item.activateCounter <= 0)
 						{
-							this.inventar.deleteItem(component.ID, this.Activator);
+							this.inventar.deleteItem(item.ID, this.Activator);
 							Destroy(this.Activator.gameObject);
 						}
 					}
@@ -422,8 +422,7 @@ public class FullActions : MonoBehaviour
 			}
 			// Random.Range with int arguments excludes the upper bound, so 0, 1 and 2 each pick
 			// one of the three wrong-use texts.
-			int num = UnityEngine.Random.Range(0, 3);
-			switch (num)
+			switch (UnityEngine.Random.Range(0, 3))
 			{
 				case 0:
 				{
@@ -521,14 +520,14 @@ public class FullActions : MonoBehaviour
 					}
 					if (this.RemoveActivatorAfterUse)
 					{
-						var component = this.Activator.GetComponent<InventaryItem>();
-						if (component)
+						var item = this.Activator.GetComponent<InventaryItem>();
+						if (item)
 						{
-							component.activateCounter--;
-							component.saveCounter();
-							if (component.activateCounter <= 0)
+							item.activateCounter--;
+							item.saveCounter();
+							if (item.activateCounter <= 0)
 							{
-								this.inventar.deleteItem(component.ID, this.Activator);
+								this.inventar.deleteItem(item.ID, this.Activator);
 								Destroy(this.Activator.gameObject);
 							}
 						}
@@ -552,8 +551,7 @@ public class FullActions : MonoBehaviour
 				{
 					return;
 				}
-				int num = UnityEngine.Random.Range(0, 3);
-				switch (num)
+				switch (UnityEngine.Random.Range(0, 3))
 				{
 					case 0:
 					{

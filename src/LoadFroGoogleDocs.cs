@@ -19,7 +19,7 @@ public class LoadFroGoogleDocs : MonoBehaviour {
     {
         orig = Language.Get(id_text_1);
         allWords = orig.Split(' ');
-        string a = " ";
+        string wrappedText = " ";
         int curentSmb = 0;
         foreach (string o in allWords) 
         {
@@ -27,24 +27,24 @@ public class LoadFroGoogleDocs : MonoBehaviour {
             // Separating spaces are not counted, so lines can exceed 58 characters.
             if (curentSmb + o.Length < 58)
             {
-                if (a != " ")
+                if (wrappedText != " ")
                 {
-                    a += (" ") + o;
+                    wrappedText += (" ") + o;
                 }
                 else
                 {
-                    a = string.Empty;
-                    a += o;
+                    wrappedText = string.Empty;
+                    wrappedText += o;
                 }
                 curentSmb += o.Length;
             }
             else
             {
                 curentSmb = o.Length;
-                a += ("\n") + o;
+                wrappedText += ("\n") + o;
             }
         }
-        gameObject.GetComponent<exSpriteFont>().text = a;
+        gameObject.GetComponent<exSpriteFont>().text = wrappedText;
     }
 	// Update is called once per frame
 	void Update () {

@@ -16,16 +16,16 @@ public class LoadLocRes : MonoBehaviour {
     void LoadRes_1()
     {
         GameObject resorce = Resources.Load("MainData/@Scene") as GameObject;
-        GameObject asd = (GameObject) Instantiate(resorce, Vector3.zero, Quaternion.identity);
-        asd.name = "@Scene";
+        GameObject sceneRoot = (GameObject) Instantiate(resorce, Vector3.zero, Quaternion.identity);
+        sceneRoot.name = "@Scene";
     }
     void LoadRes_2()
     {
         GameObject resorce = Resources.Load("MainData/MainData") as GameObject;
         // The fixed spawn position of the data prefab; the name "data" is what other code may look
         // up.
-        GameObject asd = (GameObject)Instantiate(resorce, new Vector3(828f,-162, -2070f), Quaternion.identity);
-        asd.name = "data";
+        GameObject data = (GameObject)Instantiate(resorce, new Vector3(828f,-162, -2070f), Quaternion.identity);
+        data.name = "data";
         Invoke("LoadRes_1", 0.3f);
         print("HintFromFile.UpdateData();");
         // Hint data is refreshed straight away, before @Scene has been instantiated.

@@ -35,8 +35,8 @@ public class MinigameSoundManager : MonoBehaviour
             return;
         }
         // Unknown names do nothing; with duplicate clip names, the first match wins.
-        int num = this.soundNames.IndexOf(soundName);
-        if (num > -1)
+        int index = this.soundNames.IndexOf(soundName);
+        if (index > -1)
         {
             if (!individual)
             {
@@ -44,7 +44,7 @@ public class MinigameSoundManager : MonoBehaviour
                 {
                     this.aud = this.InitAudioSource();
                 }
-                this.aud.clip = this.sounds[num];
+                this.aud.clip = this.sounds[index];
                 this.aud.Play();
             }
             else
@@ -53,7 +53,7 @@ public class MinigameSoundManager : MonoBehaviour
                 {
                     this.individualAudioSource = this.InitAudioSource();
                 }
-                this.individualAudioSource.clip = this.sounds[num];
+                this.individualAudioSource.clip = this.sounds[index];
                 this.individualAudioSource.Play();
             }
         }

@@ -30,7 +30,7 @@ public class TaskList : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// ReadAllTasks reads this count again, so the two reads must use the same key.
-		tasksCount = (int)PlayerPrefs.GetInt("tasksCount_"+GameData.PlayerSaveKey, 0);
+		tasksCount = PlayerPrefs.GetInt("tasksCount_"+GameData.PlayerSaveKey, 0);
 
 		Tasks = new List<Task>();
 		pageNum=0;
@@ -80,7 +80,7 @@ public class TaskList : MonoBehaviour {
 	void OnDestroy(){
 		// Count and tasks are written again on destroy, so changes made since the last AddTask or
 		// TaskCompleted are kept.
-		PlayerPrefs.SetInt("tasksCount_"+GameData.PlayerSaveKey, (int)tasksCount);
+		PlayerPrefs.SetInt("tasksCount_"+GameData.PlayerSaveKey, tasksCount);
 		SaveAllTasks();
 	}
 
@@ -100,7 +100,7 @@ public class TaskList : MonoBehaviour {
 
 	void ReadAllTasks(){
 
-		tasksCount = (int)PlayerPrefs.GetInt("tasksCount_"+GameData.PlayerSaveKey, 0);
+		tasksCount = PlayerPrefs.GetInt("tasksCount_"+GameData.PlayerSaveKey, 0);
 
 
 		// Slots with no stored string give "None", which splits into one part and is skipped.
@@ -169,14 +169,14 @@ public class TaskList : MonoBehaviour {
 		task.isCompeted=completed;
 		// num is 1-based, so the first task is num 1, page 1, row 0.
 		task.num=Tasks.Count+1;
-		GameObject njq= (GameObject) UnityEngine.GameObject.Instantiate(questName);
-		GameObject njqt= (GameObject)UnityEngine.GameObject.Instantiate(questText);
-		task.nameFont=njq;
-		task.textFont=njqt;
+		GameObject nameFont= (GameObject) Instantiate(questName);
+		GameObject textFont= (GameObject)Instantiate(questText);
+		task.nameFont=nameFont;
+		task.textFont=textFont;
 		if(Parent==null)
 			Parent = GameObject.Find("TasksParent");
-		njq.transform.parent=Parent.transform;
-		njqt.transform.parent=Parent.transform;
+		nameFont.transform.parent=Parent.transform;
+		textFont.transform.parent=Parent.transform;
 		Tasks.Add(task);
 
 		if(GameData.CurrentLang=="ru")
@@ -187,27 +187,27 @@ public class TaskList : MonoBehaviour {
 		// The original questName object is only a template. Clones are placed relative to its
 		// position.
 		float yPos = GetCurrentYPosition(questName, num, true);
-		njq.transform.position=new Vector3(questName.transform.position.x, yPos, questName.transform.position.z);
-		njq.GetComponent<exSpriteFont>().text = Language.Get(task.taskName);
+		nameFont.transform.position=new Vector3(questName.transform.position.x, yPos, questName.transform.position.z);
+		nameFont.GetComponent<exSpriteFont>().text = Language.Get(task.taskName);
 
 
 		yPos = GetCurrentYPosition(questText, num, false);
-		njqt.transform.position=new Vector3(questText.transform.position.x, yPos, questText.transform.position.z);
+		textFont.transform.position=new Vector3(questText.transform.position.x, yPos, questText.transform.position.z);
 		// Text is wrapped at 45 by GlobalTextFormating before display.
-		njqt.GetComponent<exSpriteFont>().text= GlobalTextFormating.createTextArray(task.taskText, 45);
+		textFont.GetComponent<exSpriteFont>().text= GlobalTextFormating.createTextArray(task.taskText, 45);
 
 
 
-		GameObject completedLine=(GameObject)UnityEngine.GameObject.Instantiate(comletedLine);
+		GameObject completedLine=(GameObject)Instantiate(comletedLine);
 		// The strike line sits 6 units below the cloned name.
-		completedLine.transform.position= new Vector3(comletedLine.transform.position.x, njq.transform.position.y-6,comletedLine.transform.position.z);
-		GameObject completedObj=(GameObject)UnityEngine.GameObject.Instantiate(copletedIcon);
+		completedLine.transform.position= new Vector3(comletedLine.transform.position.x, nameFont.transform.position.y-6,comletedLine.transform.position.z);
+		GameObject completedObj=(GameObject)Instantiate(copletedIcon);
 		yPos = GetCurrentYPosition(copletedIcon, num, false);
 		completedObj.transform.position= new Vector3(copletedIcon.transform.position.x, yPos, copletedIcon.transform.position.z);
-		GameObject active=(GameObject)UnityEngine.GameObject.Instantiate(activeIcon);
+		GameObject active=(GameObject)Instantiate(activeIcon);
 		yPos = GetCurrentYPosition(activeIcon, num, false);
 		active.transform.position= new Vector3(activeIcon.transform.position.x, yPos, activeIcon.transform.position.z);
-		GameObject scrollFin=(GameObject)UnityEngine.GameObject.Instantiate(scrollFinal);
+		GameObject scrollFin=(GameObject)Instantiate(scrollFinal);
 		yPos = GetCurrentYPosition(scrollFinal, num, false);
 		scrollFin.transform.position= new Vector3(scrollFinal.transform.position.x,yPos, scrollFinal.transform.position.z);
 
@@ -218,8 +218,8 @@ public class TaskList : MonoBehaviour {
 		scrollFin.transform.parent=Parent.transform;
 
 
-		njq.GetComponent<exSpriteFont>().enabled=true;
-		njqt.GetComponent<exSpriteFont>().enabled=true;
+		nameFont.GetComponent<exSpriteFont>().enabled=true;
+		textFont.GetComponent<exSpriteFont>().enabled=true;
 		completedLine.GetComponent<exSprite>().enabled=true;
 		completedObj.GetComponent<exSprite>().enabled=true;
 		active.GetComponent<exSprite>().enabled=true;
@@ -247,8 +247,8 @@ public class TaskList : MonoBehaviour {
 		// Only the first page is visible at first. Tasks 4 and later stay hidden until paging
 		// reaches them.
 		if(task.num>3){	
-			njq.SetActive(false);		
-			njqt.SetActive(false);
+			nameFont.SetActive(false);		
+			textFont.SetActive(false);
 			completedLine.SetActive(false);
 			completedObj.SetActive(false);
 			scrollFin.SetActive(false);
@@ -257,7 +257,7 @@ public class TaskList : MonoBehaviour {
 
 		// Example: num 7 gives ceil(7/3) = 3 pages.
 		pageCount=Mathf.CeilToInt(task.num/3.0f);
-		PlayerPrefs.SetInt("tasksCount_"+GameData.PlayerSaveKey, (int)tasksCount);
+		PlayerPrefs.SetInt("tasksCount_"+GameData.PlayerSaveKey, tasksCount);
 		SaveAllTasks();
 	}
 
