@@ -356,7 +356,7 @@ public class FullActions : MonoBehaviour
 			// Hint progress is a list in PlayerPrefs: each entry is keyed by the current
 			// FoundItemsCount and the counter is stored afterwards; with a count of 3 the entry
 			// goes to "hintActionIndex_3_<key>" and the counter becomes 4.
-			PlayerPrefs.SetString(string.Concat("hintActionIndex_", HintMap.FoundItemsCount, "_", GameData.PlayerSaveKey), this.hintActionIndex);
+			PlayerPrefs.SetString("hintActionIndex_" + HintMap.FoundItemsCount + "_" + GameData.PlayerSaveKey, this.hintActionIndex);
 			HintMap.FoundItemsCount++;
 			PlayerPrefs.SetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, HintMap.FoundItemsCount);
 		}
@@ -492,11 +492,11 @@ public class FullActions : MonoBehaviour
 					{
 						if (this.hintActionIndex != string.Empty)
 						{
-							PlayerPrefs.SetString(string.Concat("hintActionIndex_", HintMap.FoundItemsCount, "_", GameData.PlayerSaveKey), this.hintActionIndex);
+							PlayerPrefs.SetString("hintActionIndex_" + HintMap.FoundItemsCount + "_" + GameData.PlayerSaveKey, this.hintActionIndex);
 							HintMap.FoundItemsCount++;
 							PlayerPrefs.SetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, HintMap.FoundItemsCount);
 						}
-                        PlayerPrefs.SetString(string.Concat("hintActionIndex_", HintMap.FoundItemsCount, "_", GameData.PlayerSaveKey), this.hintActionIndexOnActivator);
+                        PlayerPrefs.SetString("hintActionIndex_" + HintMap.FoundItemsCount + "_" + GameData.PlayerSaveKey, this.hintActionIndexOnActivator);
                         HintMap.FoundItemsCount++;
                         PlayerPrefs.SetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, HintMap.FoundItemsCount);
                     }
@@ -583,7 +583,7 @@ public class FullActions : MonoBehaviour
 			}
 			if (this.hintActionIndex != string.Empty)
 			{
-				PlayerPrefs.SetString(string.Concat("hintActionIndex_", HintMap.FoundItemsCount, "_", GameData.PlayerSaveKey), this.hintActionIndex);
+				PlayerPrefs.SetString("hintActionIndex_" + HintMap.FoundItemsCount + "_" + GameData.PlayerSaveKey, this.hintActionIndex);
 				HintMap.FoundItemsCount++;
 				PlayerPrefs.SetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, HintMap.FoundItemsCount);
 			}

@@ -337,7 +337,7 @@ public class HintFromFile : MonoBehaviour
         {
             string[] splitCurAct = status.Split('.');
             newIndex = System.Convert.ToInt32(splitStatus[1]);
-            GetHintObject_n((int)newIndex);
+            GetHintObject_n(newIndex);
             return;
         }
 
@@ -363,7 +363,7 @@ public class HintFromFile : MonoBehaviour
 
         if (newIndex != -1)
         {
-            GetHintObject_n((int)newIndex);
+            GetHintObject_n(newIndex);
             newIndex = -1;
         }
     }

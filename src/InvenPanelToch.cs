@@ -25,7 +25,7 @@ public class InvenPanelToch : MonoBehaviour {
 		percent = range / 100;
 		lBorder = leftBorder;
 
-		bufItemsCount = Inventory.ItemsInBug;
+		bufItemsCount = Inventory.ItemsInBag;
 	}
 	void Update(){
 	   if (pressed) {
@@ -82,7 +82,7 @@ public class InvenPanelToch : MonoBehaviour {
 
 	}
 	void GetLPos(){
-		bufItemsCount = Inventory.ItemsInBug;
+		bufItemsCount = Inventory.ItemsInBag;
 		if (Inventory.objInInvent.Count > 5) {
 			// Each item beyond five extends the left limit by 80; for example 8 items gives
 			// leftBorder minus 240.

@@ -11,7 +11,7 @@ public class Inventory : MonoBehaviour
 	public static bool inventIsReady = false;
     public int itemsCount = 0;
 	private Transform firstItemPositionObject;
-    public static int ItemsInBug = 0;
+    public static int ItemsInBag = 0;
     public static List< GameObject> objInInvent;
     void Awake()
     {
@@ -70,7 +70,7 @@ public class Inventory : MonoBehaviour
             }
         }
 
-        ItemsInBug++;
+        ItemsInBag++;
         UpdateItemList();
 
     }
@@ -104,9 +104,9 @@ public class Inventory : MonoBehaviour
 				break;
         	}
 		}
-        // ItemsInBug never drops below 5 through deletion.
-        if (ItemsInBug > 5)
-        ItemsInBug--;
+        // ItemsInBag never drops below 5 through deletion.
+        if (ItemsInBag > 5)
+        ItemsInBag--;
         
         UpdateItemList();
 
@@ -127,8 +127,8 @@ public class Inventory : MonoBehaviour
                 break;
             }
         }
-        if (ItemsInBug > 5)
-        ItemsInBug--;
+        if (ItemsInBag > 5)
+        ItemsInBag--;
        
         UpdateItemList();
     }

@@ -59,30 +59,30 @@ public class MinigameMagnetLock : MonoBehaviour
         this.sliders = new Transform[3];
         // Each slider is looked up by its index as a child name, so children of "sliders" must be
         // named "0", "1" and "2"; a missing one leaves a null entry.
-        Transform transforms = transform.FindChild("sliders");
+        Transform group = transform.FindChild("sliders");
         for (int i = 0; i < 3; i++)
         {
-            this.sliders[i] = transforms.FindChild(i.ToString());
+            this.sliders[i] = group.FindChild(i.ToString());
         }
         // Every slider starts moving in the positive direction.
         this.slidersDirections = new int[] { 1, 1, 1 };
         this.gearsLeft = new Transform[3];
-        transforms = transform.FindChild("gearsLeft");
-        for (int j = 0; j < 3; j++)
+        group = transform.FindChild("gearsLeft");
+        for (int i = 0; i < 3; i++)
         {
-            this.gearsLeft[j] = transforms.FindChild(j.ToString());
+            this.gearsLeft[i] = group.FindChild(i.ToString());
         }
         this.gearsRight = new Transform[7];
-        transforms = transform.FindChild("gearsRight");
-        for (int k = 0; k < 7; k++)
+        group = transform.FindChild("gearsRight");
+        for (int i = 0; i < 7; i++)
         {
-            this.gearsRight[k] = transforms.FindChild(k.ToString());
+            this.gearsRight[i] = group.FindChild(i.ToString());
         }
         this.flashes = new GameObject[6];
-        transforms = transform.FindChild("flashes");
-        for (int l = 0; l < 6; l++)
+        group = transform.FindChild("flashes");
+        for (int i = 0; i < 6; i++)
         {
-            this.flashes[l] = transforms.FindChild(l.ToString()).gameObject;
+            this.flashes[i] = group.FindChild(i.ToString()).gameObject;
         }
         this.chain1 = transform.FindChild("animation.chain1").GetComponent<exSpriteAnimation>();
         this.chain2 = transform.FindChild("animation.chain2").GetComponent<exSpriteAnimation>();
@@ -123,25 +123,25 @@ public class MinigameMagnetLock : MonoBehaviour
         {
             // Slider 0 moves vertically in 15-unit steps between 235 and 265 (235, 250, 265),
             // reversing at either end, so the middle stop 250 is reached every other touch.
-            if ((this.sliders[number].localPosition.y == 235f && this.slidersDirections[number] == -1 ? true : this.sliders[number].localPosition.y == 265f && this.slidersDirections[number] == 1))
+            if ((this.sliders[number].localPosition.y == 235f && this.slidersDirections[number] == -1) || (this.sliders[number].localPosition.y == 265f && this.slidersDirections[number] == 1))
             {
                 this.slidersDirections[number] = this.slidersDirections[number] * -1;
             }
             Vector3 localPosition = this.sliders[number].localPosition;
-            localPosition.y = localPosition.y + (float)this.slidersDirections[number] * this.dist;
+            localPosition.y = localPosition.y + this.slidersDirections[number] * this.dist;
             this.sliders[number].localPosition = localPosition;
         }
         else
         {
             // Sliders 1 and 2 move horizontally between 145 and 175 in 15-unit steps, giving the
             // stops 145, 160 and 175.
-            if ((this.sliders[number].localPosition.x == 145f && this.slidersDirections[number] == -1 ? true : this.sliders[number].localPosition.x == 175f && this.slidersDirections[number] == 1))
+            if ((this.sliders[number].localPosition.x == 145f && this.slidersDirections[number] == -1) || (this.sliders[number].localPosition.x == 175f && this.slidersDirections[number] == 1))
             {
                 this.slidersDirections[number] = this.slidersDirections[number] * -1;
             }
-            Vector3 vector3 = this.sliders[number].localPosition;
-            vector3.x = vector3.x + (float)this.slidersDirections[number] * this.dist;
-            this.sliders[number].localPosition = vector3;
+            Vector3 localPosition = this.sliders[number].localPosition;
+            localPosition.x = localPosition.x + this.slidersDirections[number] * this.dist;
+            this.sliders[number].localPosition = localPosition;
         }
         this.soundManager.Play("use_kontakt", false);
     }
@@ -154,9 +154,9 @@ public class MinigameMagnetLock : MonoBehaviour
             {
                 this.gearsLeft[i].Rotate(this.rotateSpeed * Vector3.forward * Time.deltaTime);
             }
-            for (int j = 0; j < 7; j++)
+            for (int i = 0; i < 7; i++)
             {
-                this.gearsRight[j].Rotate(-1f * this.rotateSpeed * Vector3.forward * Time.deltaTime);
+                this.gearsRight[i].Rotate(-1f * this.rotateSpeed * Vector3.forward * Time.deltaTime);
             }
             if (!this.chain1.IsPlaying("minigame.machine.chain1.animation"))
             {
@@ -187,11 +187,11 @@ public class MinigameMagnetLock : MonoBehaviour
         // 0 at 250 lights flash 4, and above 450 lights flash 5 and drives the bolt.
         if (this.rotateSpeed <= 0f)
         {
-            for (int k = 0; k < 6; k++)
+            for (int i = 0; i < 6; i++)
             {
-                if (this.flashes[k].activeSelf)
+                if (this.flashes[i].activeSelf)
                 {
-                    this.flashes[k].SetActive(false);
+                    this.flashes[i].SetActive(false);
                 }
             }
         }
@@ -205,11 +205,11 @@ public class MinigameMagnetLock : MonoBehaviour
             // moved slider drops the ladder back.
             if (this.rotateSpeed <= 150f)
             {
-                for (int l = 1; l < 6; l++)
+                for (int i = 1; i < 6; i++)
                 {
-                    if (this.flashes[l].activeSelf)
+                    if (this.flashes[i].activeSelf)
                     {
-                        this.flashes[l].SetActive(false);
+                        this.flashes[i].SetActive(false);
                     }
                 }
             }
@@ -222,11 +222,11 @@ public class MinigameMagnetLock : MonoBehaviour
                 }
                 if (this.rotateSpeed <= 225f)
                 {
-                    for (int m = 2; m < 6; m++)
+                    for (int i = 2; i < 6; i++)
                     {
-                        if (this.flashes[m].activeSelf)
+                        if (this.flashes[i].activeSelf)
                         {
-                            this.flashes[m].SetActive(false);
+                            this.flashes[i].SetActive(false);
                         }
                     }
                 }
@@ -239,11 +239,11 @@ public class MinigameMagnetLock : MonoBehaviour
                     }
                     if (this.rotateSpeed <= 300f)
                     {
-                        for (int n = 3; n < 6; n++)
+                        for (int i = 3; i < 6; i++)
                         {
-                            if (this.flashes[n].activeSelf)
+                            if (this.flashes[i].activeSelf)
                             {
-                                this.flashes[n].SetActive(false);
+                                this.flashes[i].SetActive(false);
                             }
                         }
                     }
@@ -256,11 +256,11 @@ public class MinigameMagnetLock : MonoBehaviour
                         }
                         if (this.rotateSpeed <= 375f)
                         {
-                            for (int o = 4; o < 6; o++)
+                            for (int i = 4; i < 6; i++)
                             {
-                                if (this.flashes[o].activeSelf)
+                                if (this.flashes[i].activeSelf)
                                 {
-                                    this.flashes[o].SetActive(false);
+                                    this.flashes[i].SetActive(false);
                                 }
                             }
                         }
@@ -300,33 +300,33 @@ public class MinigameMagnetLock : MonoBehaviour
                         }
                         else
                         {
-                            for (int p = 4; p < 6; p++)
+                            for (int i = 4; i < 6; i++)
                             {
-                                if (this.flashes[p].activeSelf)
+                                if (this.flashes[i].activeSelf)
                                 {
-                                    this.flashes[p].SetActive(false);
+                                    this.flashes[i].SetActive(false);
                                 }
                             }
                         }
                     }
                     else
                     {
-                        for (int q = 3; q < 6; q++)
+                        for (int i = 3; i < 6; i++)
                         {
-                            if (this.flashes[q].activeSelf)
+                            if (this.flashes[i].activeSelf)
                             {
-                                this.flashes[q].SetActive(false);
+                                this.flashes[i].SetActive(false);
                             }
                         }
                     }
                 }
                 else
                 {
-                    for (int r = 2; r < 6; r++)
+                    for (int i = 2; i < 6; i++)
                     {
-                        if (this.flashes[r].activeSelf)
+                        if (this.flashes[i].activeSelf)
                         {
-                            this.flashes[r].SetActive(false);
+                            this.flashes[i].SetActive(false);
                         }
                     }
                 }

@@ -39,7 +39,7 @@ public class MinigameMasks : MonoBehaviour
         this.masks = new Transform[5];
         for (int i = 0; i < 5; i++)
         {
-            this.masks[i] = transform.FindChild(string.Concat("mask", (i + 1).ToString()));
+            this.masks[i] = transform.FindChild("mask" + (i + 1).ToString());
         }
     }
 

@@ -53,12 +53,9 @@ public class MinigameMilldoor : MonoBehaviour
     {
         // The difference of two eulerAngles falls in -360..360, so the targets are signed; for
         // example circle at 40 and arrow at 320 give -280.
-        bool flag = Mathf.RoundToInt(this.circle1.eulerAngles.z - this.arrow1.eulerAngles.z) == -280;
-        bool flag1 = Mathf.RoundToInt(this.circle2.eulerAngles.z - this.arrow2.eulerAngles.z) == -80;
-        bool flag2 = Mathf.RoundToInt(this.circle3.eulerAngles.z - this.arrow3.eulerAngles.z) == 240;
-        this.answer1.SetActive(flag);
-        this.answer2.SetActive(flag1);
-        this.answer3.SetActive(flag2);
+        this.answer1.SetActive(Mathf.RoundToInt(this.circle1.eulerAngles.z - this.arrow1.eulerAngles.z) == -280);
+        this.answer2.SetActive(Mathf.RoundToInt(this.circle2.eulerAngles.z - this.arrow2.eulerAngles.z) == -80);
+        this.answer3.SetActive(Mathf.RoundToInt(this.circle3.eulerAngles.z - this.arrow3.eulerAngles.z) == 240);
         // Answer markers stay lit for every dial that matches, giving partial feedback before the
         // win.
         if (this.answer1.activeSelf && this.answer2.activeSelf && this.answer3.activeSelf)

@@ -72,23 +72,23 @@ public class MinigamePaper : MonoBehaviour
         // ignored, limiting the click rate.
         if (!this.flask.gameObject.activeSelf)
         {
-            Transform transforms = (Transform)Instantiate(this.frontPrefab, Vector3.zero, Quaternion.identity);
-            transforms.position = new Vector3(0f, 0f, -10f);
-            transforms.parent = transform;
-            Material material = transforms.renderer.material;
-            Vector3 vector3 = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
-            float single = vector3.x;
-            float single1 = vector3.y;
+            Transform spawned = (Transform)Instantiate(this.frontPrefab, Vector3.zero, Quaternion.identity);
+            spawned.position = new Vector3(0f, 0f, -10f);
+            spawned.parent = transform;
+            Material material = spawned.renderer.material;
+            Vector3 clickPoint = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
+            float x = clickPoint.x;
+            float y = clickPoint.y;
             // Maps the world click point to shader texture offsets; for example x = 0 gives -0.7 -
             // (0 - 0.34) = -0.36.
-            float single2 = (-0.7f) - (single / 1000f - 0.34f);
-            material.SetFloat("_XOffset", single2);
-            float single3 = 0.6f - ((single1 + 25f) / 783f + 0.25f);
-            material.SetFloat("_YOffset", single3);
-            this.touches.Add(vector3);
-            transforms = (Transform)Instantiate(this.chernilaPrefab, Vector3.zero, Quaternion.identity);
-            transforms.position = new Vector3(single, single1, -20f);
-            this.flask.position = new Vector3(single + 90f, single1 + 30f, -20f);
+            float xOffset = (-0.7f) - (x / 1000f - 0.34f);
+            material.SetFloat("_XOffset", xOffset);
+            float yOffset = 0.6f - ((y + 25f) / 783f + 0.25f);
+            material.SetFloat("_YOffset", yOffset);
+            this.touches.Add(clickPoint);
+            spawned = (Transform)Instantiate(this.chernilaPrefab, Vector3.zero, Quaternion.identity);
+            spawned.position = new Vector3(x, y, -20f);
+            this.flask.position = new Vector3(x + 90f, y + 30f, -20f);
             this.flask.gameObject.SetActive(true);
             // HideFlask checks that the flask still exists because this delayed call can fire
             // after the flask is destroyed.

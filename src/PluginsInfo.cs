@@ -37,10 +37,10 @@ public class PluginsInfo : MonoBehaviour
 
     private string GetPackageName()
     {
-        using (AndroidJavaClass class2 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject objectStatic = class2.GetStatic<AndroidJavaObject>("currentActivity");
-            return objectStatic.Call<string>("getPackageName", new object[0]);
+            AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            return activity.Call<string>("getPackageName", new object[0]);
         }
     }
 
@@ -48,7 +48,7 @@ public class PluginsInfo : MonoBehaviour
     {
         string str = string.Empty;
         Debug.LogError("PluginsInfo, object name " + name);
-        string str2 = this.GetPackageName();
+        this.GetPackageName();
         if (!GetMainData.isFullVersion)
         {
             print("isFreeVersion Fllury");

@@ -234,20 +234,16 @@ public class ProfilesEditor : MonoBehaviour {
 	}
 	public void SetProfileNameOnRename(int num) {
 	    if(num == 1) {
-			string str1 = PlayerPrefs.GetString("player_name_"+1, Language.Get("EmptyProfileText"));
-			profile_1.text = str1;
+			profile_1.text = PlayerPrefs.GetString("player_name_"+1, Language.Get("EmptyProfileText"));
 		}
 		if(num == 2) {
-			string str2 = PlayerPrefs.GetString("player_name_"+2, Language.Get("EmptyProfileText"));
-			profile_2.text = str2;
+			profile_2.text = PlayerPrefs.GetString("player_name_"+2, Language.Get("EmptyProfileText"));
 		}
 		if(num == 3) {
-			string str3 = PlayerPrefs.GetString("player_name_"+3, Language.Get("EmptyProfileText"));
-			profile_3.text = str3;
+			profile_3.text = PlayerPrefs.GetString("player_name_"+3, Language.Get("EmptyProfileText"));
 		}
 		if(num == 4) {
-			string str4 = PlayerPrefs.GetString("player_name_"+4, Language.Get("EmptyProfileText"));
-			profile_4.text = str4;
+			profile_4.text = PlayerPrefs.GetString("player_name_"+4, Language.Get("EmptyProfileText"));
 		}
 	}
 	
@@ -259,20 +255,16 @@ public class ProfilesEditor : MonoBehaviour {
 			setProfileName = true;
 		}
 		if(profile_1.text == Language.Get("EmptyProfileText")) {
-			string pr1 = PlayerPrefs.GetString("player_name_"+1, Language.Get("EmptyProfileText"));
-			profile_1.text = pr1;
+			profile_1.text = PlayerPrefs.GetString("player_name_"+1, Language.Get("EmptyProfileText"));
 		}
 		if(profile_2.text == Language.Get("EmptyProfileText")) {
-			string pr2 = PlayerPrefs.GetString("player_name_"+2, Language.Get("EmptyProfileText"));
-			profile_2.text = pr2;
+			profile_2.text = PlayerPrefs.GetString("player_name_"+2, Language.Get("EmptyProfileText"));
 		}
 		if(profile_3.text == Language.Get("EmptyProfileText")) {
-			string pr3 = PlayerPrefs.GetString("player_name_"+3, Language.Get("EmptyProfileText"));
-			profile_3.text = pr3;
+			profile_3.text = PlayerPrefs.GetString("player_name_"+3, Language.Get("EmptyProfileText"));
 		}
 		if(profile_4.text == Language.Get("EmptyProfileText")) {
-			string pr4 = PlayerPrefs.GetString("player_name_"+4, Language.Get("EmptyProfileText"));
-			profile_4.text = pr4;
+			profile_4.text = PlayerPrefs.GetString("player_name_"+4, Language.Get("EmptyProfileText"));
 		}
 		SetObjectsOnPosition();
 	}
