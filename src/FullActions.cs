@@ -63,7 +63,7 @@ public class FullActions : MonoBehaviour
 
 	public void UpdateActiveZone()
 	{
-		UnityEngine.Debug.LogError("<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<@>>>>>>>>>>>>>>>>>>>>>>>>>>>");
+		Debug.LogError("<<<<<<<<<<<<<<<<<<<<<<<<<<<<<<@>>>>>>>>>>>>>>>>>>>>>>>>>>>");
 	}
 
 	private void DeleteActiveZone()
@@ -247,7 +247,7 @@ public class FullActions : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Debug.LogError("Object was destroed  |My error| ");
+				Debug.LogError("Object was destroed  |My error| ");
 			}
 		}
 	}
@@ -402,7 +402,7 @@ public class FullActions : MonoBehaviour
 					}
 					else
 					{
-						UnityEngine.Debug.LogError("Error!!!!!! Cant find InventaryItem");
+						Debug.LogError("Error!!!!!! Cant find InventaryItem");
 					}
 				}
 				if (this.RemoveThisOnActive)
@@ -457,7 +457,7 @@ public class FullActions : MonoBehaviour
 	{
 		if (LoadScenePrefab.load)
 		{
-			MonoBehaviour.print(LoadScenePrefab.load + " LoadScenePrefab.load Error");
+			print(LoadScenePrefab.load + " LoadScenePrefab.load Error");
         }
 		else
 		{
@@ -533,7 +533,7 @@ public class FullActions : MonoBehaviour
 						}
 						else
 						{
-							UnityEngine.Debug.LogError("Error!!!!!! Cant find InventaryItem");
+							Debug.LogError("Error!!!!!! Cant find InventaryItem");
 						}
 					}
 					if (this.RemoveThisOnActive)

@@ -40,7 +40,7 @@ public class PluginsInfo : MonoBehaviour
         using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            return activity.Call<string>("getPackageName", new object[0]);
+            return activity.Call<string>("getPackageName");
         }
     }
 
