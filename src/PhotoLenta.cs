@@ -25,12 +25,12 @@ public class PhotoLenta : MonoBehaviour
             this.cam = Camera.main;
         }
         this.frames = this.transform.FindChild("frames");
-        Transform transform = this.transform.FindChild("frame_places");
-        this.framePlacesCount = transform.childCount;
+        Transform places = this.transform.FindChild("frame_places");
+        this.framePlacesCount = places.childCount;
         this.framePlaces = new Vector3[this.framePlacesCount];
         for (int i = 0; i < this.framePlacesCount; i++)
         {
-            this.framePlaces[i] = transform.FindChild(i.ToString()).position;
+            this.framePlaces[i] = places.FindChild(i.ToString()).position;
         }
         GameObject.Find("PluginManager").GetComponent<UnlockLevelsManager>().StartUnlocks();
     }
@@ -80,20 +80,20 @@ public class PhotoLenta : MonoBehaviour
     private int FindNearestPlace()
     {
         // A strip resting on the last place has no place left of it and stays there.
-        int y = this.framePlacesCount - 1;
+        int place = this.framePlacesCount - 1;
         for (int i = 0; i < this.framePlacesCount; i++)
         {
             if (this.frames.position.x > this.framePlaces[i].x)
             {
-                y = i;
+                place = i;
                 break;
             }
         }
-        if (((y - 1) == 0) || (((y != 6) && ((this.framePlaces[y - 1].x - this.frames.position.x) > ((this.framePlaces[y - 1].x - this.framePlaces[y].x) / 2f)))))
+        if (place - 1 == 0 || (place != 6 && this.framePlaces[place - 1].x - this.frames.position.x > (this.framePlaces[place - 1].x - this.framePlaces[place].x) / 2f))
         {
-            return y;
+            return place;
         }
-        return (y - 1);
+        return place - 1;
     }
 
     public void OnMouseDown()
