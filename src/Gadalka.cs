@@ -42,7 +42,7 @@ public class Gadalka : MonoBehaviour
 		
 		if (SkipMiniGame) SkipMiniGame.SetActive (true);
 		
-		soundManager = transform.GetComponent<MinigameSoundManager> () as MinigameSoundManager;
+		soundManager = transform.GetComponent<MinigameSoundManager> ();
 		
 		eyesFiery = transform.FindChild (pref + "eyes_fiery").gameObject;
 		eyesOpen = transform.FindChild (pref + "eyes_open").gameObject; eyesOpen.SetActive (true);
@@ -139,7 +139,7 @@ public class Gadalka : MonoBehaviour
 			OpenCloseInventory.MiniGameIsActive = true;
 			GameData.atachedObject = string.Empty;
 			
-			Inventory inv = GameObject.Find ("_inventoreBehavior").GetComponent<Inventory> () as Inventory;
+			Inventory inv = GameObject.Find ("_inventoreBehavior").GetComponent<Inventory> ();
 			Destroy (Activator);
 			
 			eyes.SetActive (true);

@@ -6,7 +6,7 @@ public class GadalkaLeftButton : MonoBehaviour
 	
 	void Start () {
 		// Requires the Gadalka on the direct parent.
-		gad = transform.parent.GetComponent<Gadalka>() as Gadalka;
+		gad = transform.parent.GetComponent<Gadalka>();
 	}
 	
 	void OnMouseDown ()

@@ -44,7 +44,7 @@ public class Gadanie : MonoBehaviour {
 		OpenCloseInventory.panelIsClosed = true;
 		OpenCloseInventory.MiniGameIsActive = true;
 		moveTo = PlayerPrefs.GetInt(name+"_"+GameData.PlayerSaveKey, 0);
-		soundManager = transform.GetComponent<MinigameSoundManager> () as MinigameSoundManager;
+		soundManager = transform.GetComponent<MinigameSoundManager> ();
 		letters = new GameObject[4];
 		for (int i = 0; i < 4; i++) {
 			letters [i] = GameObject.Find (pref+"paper_" + (i + 1).ToString ());

@@ -103,12 +103,11 @@ public class HintFromFile : MonoBehaviour
         return null;
     }
 
-    static void GetHintObject_n(int ind)
+    static void GetHintObject_n(int index)
     {
         // true means this press used the hint, so the button recharges. Only the branch that goes
         // to another scene sets it to false, which leaves the button charged.
         emptyHint = true;
-        int index = ind;
             // A line with fewer than three words throws on the indexing below.
             if (hintObjectsNames[index] != string.Empty)
             {
@@ -335,7 +334,6 @@ public class HintFromFile : MonoBehaviour
         int scenesCounter = PlayerPrefs.GetInt("hintActionIndexCounter_" + GameData.PlayerSaveKey, 0);
         if (scenesCounter == 0)
         {
-            string[] splitCurAct = status.Split('.');
             newIndex = System.Convert.ToInt32(splitStatus[1]);
             GetHintObject_n(newIndex);
             return;
@@ -345,14 +343,13 @@ public class HintFromFile : MonoBehaviour
         {
             string sceneNameInd = PlayerPrefs.GetString("hintActionIndex_" + i + "_" + GameData.PlayerSaveKey, string.Empty);
 
-            string[] splitNextIndex = status.Split('.');
             newIndex = System.Convert.ToInt32(splitStatus[1]);
 
 
             if (status == sceneNameInd)
             {
                 newIndex++;
-                PlayerPrefs.SetString("CurrentHintAction_" + GameData.PlayerSaveKey, splitNextIndex[0] + "." + newIndex.ToString());
+                PlayerPrefs.SetString("CurrentHintAction_" + GameData.PlayerSaveKey, splitStatus[0] + "." + newIndex.ToString());
 
                 // The recursive call has already shown the hint and reset newIndex to -1, so the
                 // check below does nothing after this break.
