@@ -9,7 +9,7 @@ public class AllQuests : MonoBehaviour {
 	public string id_text_name,id_text_1,id_text_2,id_text_3,id_text_4;
 	public int QuestStepsCount = 4;
 	
-	UnityEngine.Transform dialogWindow;
+	Transform dialogWindow;
 	exSpriteFont PersText; 
 	exSpriteFont TaskText;
 	int CurrentStep;	

@@ -9,7 +9,7 @@ public class Aptekar : MonoBehaviour {
 	public string PersName;
 	public string Task_1;
 	int clickCount=0;
-	UnityEngine.Transform dialogWindow;
+	Transform dialogWindow;
 	// Use this for initialization
 	void Start () {
 		

@@ -7,7 +7,7 @@ using UnityEngine;
 public class BackeryClosedDoor : MonoBehaviour {
 
 	int clickCount=0;
-	UnityEngine.Transform dialogWindow;
+	Transform dialogWindow;
 	// Use this for initialization
 	void Start () {
 		

@@ -18,7 +18,7 @@ public class PlayVideoOnClick: MonoBehaviour {
 	{
 		string filePath = Path.Combine(Application.dataPath, "Resources/Video/start_00.ogv");
 		
-		bool coso = Handheld.PlayFullScreenMovie("start_00.mp4", Color.black, FullScreenMovieControlMode.Hidden);
+		Handheld.PlayFullScreenMovie("start_00.mp4", Color.black, FullScreenMovieControlMode.Hidden);
 		
 		yield return new WaitForSeconds(10);
 		

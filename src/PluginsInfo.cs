@@ -46,21 +46,21 @@ public class PluginsInfo : MonoBehaviour
 
     private void StartFlury()
     {
-        string str = string.Empty;
+        string flurryKey = string.Empty;
         Debug.LogError("PluginsInfo, object name " + name);
         this.GetPackageName();
         if (!GetMainData.isFullVersion)
         {
             print("isFreeVersion Fllury");
-            str = "FLURRY_API_KEY_FREE";
+            flurryKey = "FLURRY_API_KEY_FREE";
         }
         else
         {
             print("isFullVersion Fllury");
-            str = "FLURRY_API_KEY_FULL";
+            flurryKey = "FLURRY_API_KEY_FULL";
         }
         new FlurryAndroid();
-        FlurryAndroid.onStartSession(str, false, false, true);
+        FlurryAndroid.onStartSession(flurryKey, false, false, true);
         Invoke("TryLogFlurryEvent", 3f);
     }
 

@@ -104,14 +104,14 @@ public class SceneHint : MonoBehaviour {
             Debug.LogError("scenesDataList.Count == 0 , GetBackScene.position = " + GetBackScene.position);
             return GetBackScene.position;
         }
-		for (int o = 0; o < inCurrentScene.Count; o++)
+		for (int i = 0; i < inCurrentScene.Count; i++)
 		{
-			for (int p = 0; p < scenesDataList.Count; p++)
+			for (int j = 0; j < scenesDataList.Count; j++)
 			{
-				if (inCurrentScene[o].sceneName == scenesDataList[p].sceneName)
+				if (inCurrentScene[i].sceneName == scenesDataList[j].sceneName)
                 {
-                    Debug.LogError("goToScenePosition hint on SCENE: "+scenesDataList[p].sceneName);
-					return inCurrentScene[o].position;
+                    Debug.LogError("goToScenePosition hint on SCENE: "+scenesDataList[j].sceneName);
+					return inCurrentScene[i].position;
                 }
 			}
 		}
@@ -162,8 +162,7 @@ public class SceneHint : MonoBehaviour {
 			// The scene being left is previousScene, the one this list holds by sceneName.
 			if(!LiastContainsObj(previousScene.sceneName))
 			{
-				HintSceneObject ss  = previousScene;
-				AddScene(ss);
+				AddScene(previousScene);
 			}
 		}
 		else

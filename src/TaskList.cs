@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class TaskList : MonoBehaviour {
 
 	public static List<Task> Tasks;
-	public UnityEngine.Transform AddTaskWindow;
+	public Transform AddTaskWindow;
 	public exSpriteFont TaskNameInWindow;
 	public GameObject questText;
 	public GameObject questName;
