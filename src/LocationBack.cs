@@ -11,7 +11,7 @@ public class LocationBack : MonoBehaviour {
     void Awake()
     {
         go = new GameObject();
-        sprite = go.AddComponent<exSprite>() as exSprite;
+        sprite = go.AddComponent<exSprite>();
         sprite.name = "New Sprite";
     }
     // Use this for initialization

@@ -52,10 +52,10 @@ public class MinigameHammer : MonoBehaviour
         if (moveBall)
         {
 			float curTime = Time.time - startTime;
-            Vector2 posY = forceSprite.scale;
+            Vector2 forceScale = forceSprite.scale;
             // Ball rises for as many seconds as the frozen bar value, e.g. 0.6 gives 0.6 s before
             // it falls back.
-            if (curTime > posY.y)
+            if (curTime > forceScale.y)
             {
                 if (forceSprite.scale.y > 0.9f)
                 {
