@@ -538,17 +538,8 @@ public class SaveLoad : MonoBehaviour
 		}
 		public static void SaveEnabledObjectsInHog(string ObjectName)
 		{
-			{
-				string prefName=getCurrentPrefabName();
-				
-				// Entries go to the list LoadLastHogEnabledObjects reads, whose names carry "HOG".
-				PlayerPrefs.SetString("enableOnStart_"+prefName+"_"+LoadObjectsState.ObjectsOnPrefs+"_"+GameData.PlayerSaveKey, ObjectName);
-				
-				
-				LoadObjectsState.ObjectsOnPrefs++;
-				
-				PlayerPrefs.SetInt("LoadObjectsState.ObjectsOnPrefs_"+GameData.PlayerSaveKey, LoadObjectsState.ObjectsOnPrefs);
-			}
+			// Entries go to the list LoadLastHogEnabledObjects reads, whose names carry "HOG".
+			SaveEnabledObjects(ObjectName);
 			
 			
 				
